@@ -1,0 +1,6 @@
+using UnityEngine;
+
+//====================== PointLineBase ======================
+public class PointLineBase : PointBase {
+
+}
