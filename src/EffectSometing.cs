@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class EffectSometing
+{
+	public int EffectID;
+	public ParticleSystem pSystem;
+}

@@ -1,0 +1,5 @@
+public enum UIButtonDotMode
+{
+	Using,
+	Get,
+}
