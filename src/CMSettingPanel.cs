@@ -98,6 +98,7 @@ public class CMSettingPanel : UIBoxBase
                 mCMUIAbout.Show();               
             }
         }
+        pd.Save();
     }
 
 

@@ -1,20 +1,24 @@
-using UnityEngine;
-
-/// <summary>
-/// Holds the DL save data; both parts are loaded from their save files on first use.
-/// </summary>
+// The DL save data: chapter progress and player data, each loaded from its save file on first use.
 public class DataCenter
 {
-	public static DataCenter Instance = new DataCenter();
+	private static DataCenter mInstance;
 
-	public PassDataHandle PassData;
-	public PlayerData PlayerData;
-
-	public DataCenter()
+	public static DataCenter Instance
 	{
-		PassData = new PassDataHandle();
+		get
+		{
+			if (mInstance == null)
+				mInstance = new DataCenter();
+			return mInstance;
+		}
+	}
+
+	public PassDataHandle PassData = new PassDataHandle();
+	public PlayerData PlayerData = new PlayerData();
+
+	private DataCenter()
+	{
 		PassData.Load();
-		PlayerData = new PlayerData();
 		PlayerData.Load();
 	}
 }

@@ -1,6 +1,4 @@
-/// <summary>
-/// The gesture the guide shows on screen.
-/// </summary>
+// The gesture DLGuideManager's gesture guide shows on screen.
 public enum EGestureType
 {
 	None,

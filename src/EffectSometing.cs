@@ -1,3 +1,4 @@
+// A played UI effect as MiscUIAnimationManager hands it out: its id and particle system.
 using UnityEngine;
 
 public class EffectSometing

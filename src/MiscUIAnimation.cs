@@ -1,8 +1,7 @@
+// One UI effect: its view loaded under a parent, playing until stopped, or until its particle system stops unless it loops.
+using System.Collections;
 using UnityEngine;
 
-/// <summary>
-/// One UI effect: loads the effect view under a parent and plays its particle system.
-/// </summary>
 public class MiscUIAnimation
 {
 	public int pId;
@@ -13,20 +12,26 @@ public class MiscUIAnimation
 		pId = id;
 		GameObject prefab = Resources.Load<GameObject>(path);
 		if (prefab == null)
-		{
 			return null;
-		}
 		GameObject go = Object.Instantiate(prefab) as GameObject;
 		go.transform.SetParent(parent);
 		go.transform.localPosition = position;
 		obscore = go;
 		ParticleSystem system = go.GetComponent<ParticleSystem>();
 		if (system == null)
-		{
 			system = go.AddComponent<ParticleSystem>();
-		}
 		system.loop = loop;
 		system.Play();
+		if (!loop && GameInterface.Instance != null)
+			GameInterface.Instance.StartCoroutine(EndWhenStopped(system));
 		return system;
+	}
+
+	IEnumerator EndWhenStopped(ParticleSystem system)
+	{
+		while (system != null && system.isPlaying)
+			yield return null;
+		if (obscore != null)
+			Object.Destroy(obscore);
 	}
 }

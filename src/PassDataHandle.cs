@@ -1,9 +1,7 @@
+// DL chapter progress (PassInfo: progress per chapter, index 0 the first), saved through LocalDataBase.
 using System;
 using System.Collections.Generic;
 
-/// <summary>
-/// Progress per chapter, index 0 the first.
-/// </summary>
 [Serializable]
 public class PassDataHandle : LocalDataBase<PassDataHandle>
 {

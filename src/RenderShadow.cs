@@ -1,8 +1,6 @@
+// The shadow pass a camera's OnPostRender hands on to: copies the camera's image into the shadow texture.
 using UnityEngine;
 
-/// <summary>
-/// The shadow pass a camera hands its post-render on to: copies the camera's image into the shadow texture.
-/// </summary>
 public class RenderShadow
 {
 	public RenderTexture pSource;

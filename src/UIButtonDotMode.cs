@@ -1,3 +1,4 @@
+// UIButtonDot's background: Get yellow, Using blue.
 public enum UIButtonDotMode
 {
 	Using,

@@ -1,0 +1,2 @@
+// A race dialog that GSDCar keeps shown over the race; nothing in this code opens it.
+public class CMRebornPanel : UIBoxBase { }

@@ -1,0 +1,2 @@
+// The camera rig's shakes.
+public enum CameraShakeType { None, SpeedUp, SpeedUpLoop, Blast }

@@ -1,0 +1,2 @@
+// The start of a race: held, counting down, running.
+public enum EGameBeginStatus { None, Show, Run }

@@ -1,0 +1,6 @@
+// Stand-in for the game's mode of a game state.
+public enum EGameMode
+{
+	NormalGame,
+	EndlessGame,
+}

@@ -1,0 +1,7 @@
+// Stand-in for the game's game state ids.
+public enum EGameState
+{
+	GSGame,
+	GSB2E,
+	GSB2G,
+}

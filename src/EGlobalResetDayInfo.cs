@@ -1,0 +1,6 @@
+// The daily events RCPlayerData.SetResetInfo counts; the counts start again each day.
+public enum EGlobalResetDayInfo
+{
+    DayCollectLighting,
+    DayCollectUpCar,
+}

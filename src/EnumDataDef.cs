@@ -1,0 +1,8 @@
+// Stand-in for the UI framework's shared enums.
+public class EnumDataDef
+{
+    public enum TipType
+    {
+        Confirm,
+    }
+}

@@ -1,0 +1,4 @@
+// One of CfgCollectorManager's config readers: a CfgCollector that nothing creates.
+public class LoadingTipsCfgReader : CfgCollector
+{
+}

@@ -1,0 +1,7 @@
+// Stand-in for the game's plain object base: Destroy runs OnDestroy.
+public class ObjectBase
+{
+	public void Destroy() { OnDestroy(); }
+
+	protected virtual void OnDestroy() { }
+}

@@ -1,0 +1,22 @@
+// Stand-in for the game's resource loader over Resources.
+using UnityEngine;
+
+public static class ObjectLoader
+{
+	// Null when no prefab is at the path.
+	public static ResGameObject LoadGameObject(string path)
+	{
+		GameObject prefab = Resources.Load<GameObject>(path);
+		if (prefab == null)
+			return null;
+		ResGameObject res = new ResGameObject();
+		res.pPrefab = prefab;
+		res.pGameObject = Object.Instantiate(prefab) as GameObject;
+		return res;
+	}
+
+	public static Sprite GetSpriteBySpriteHolder(string path)
+	{
+		return Resources.Load<Sprite>(path);
+	}
+}

@@ -1,0 +1,17 @@
+// Stand-in for the UGUI tween player: replays the tweeners on its object.
+using UnityEngine;
+
+namespace UGUI
+{
+    public class PlayTween : MonoBehaviour
+    {
+        public void Play(bool forward)
+        {
+            foreach (UITweenerBase tweener in GetComponents<UITweenerBase>())
+            {
+                tweener.ResetToBeginning();
+                tweener.PlayForward();
+            }
+        }
+    }
+}

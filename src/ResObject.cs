@@ -1,0 +1,5 @@
+// Stand-in for the game's loaded resource handle.
+public class ResObject
+{
+	public virtual void Destroy() { }
+}

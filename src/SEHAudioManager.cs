@@ -1,0 +1,101 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+// The car game's audio: one pooled AudioSource per name from GameSpawnManager.SpawnAudio; music obeys
+// RCPlayerData.pIsMusic, sounds pIsSound.
+public class SEHAudioManager
+{
+	static SEHAudioManager mInstance;
+	public static SEHAudioManager Instance
+	{
+		get
+		{
+			if (mInstance == null)
+			{
+				mInstance = new SEHAudioManager();
+			}
+			return mInstance;
+		}
+	}
+
+	Dictionary<string, AudioSource> mAudios = new Dictionary<string, AudioSource>();
+	string mBgName;
+
+	public void PlayAudio(string _name, bool _loop, bool _restart, AudioType _type)
+	{
+		if (_type == AudioType.BgMusic)
+		{
+			// The music is remembered even when off, so ResumeBGM can start it later.
+			mBgName = _name;
+		}
+		if (!(_type == AudioType.BgMusic ? RCPlayerData.Instance.pIsMusic : RCPlayerData.Instance.pIsSound))
+		{
+			return;
+		}
+
+		AudioSource audio;
+		if (!mAudios.TryGetValue(_name, out audio) || audio == null)
+		{
+			Transform trans = GameSpawnManager.Instance.SpawnAudio(_name, "Audio/" + _name);
+			if (trans == null)
+			{
+				return;
+			}
+			audio = trans.GetComponent<AudioSource>();
+			audio.enabled = true;
+			mAudios[_name] = audio;
+		}
+		audio.loop = _loop;
+		if (_restart || !audio.isPlaying)
+		{
+			audio.Play();
+		}
+	}
+
+	public void PlayCoinAudio(string _name)
+	{
+		PlayAudio(_name, false, true, AudioType.Sound);
+	}
+
+	public void StopAudio(string _name)
+	{
+		AudioSource audio;
+		if (mAudios.TryGetValue(_name, out audio) && audio != null)
+		{
+			audio.Stop();
+		}
+	}
+
+	public void StopBackground()
+	{
+		if (mBgName != null)
+		{
+			StopAudio(mBgName);
+		}
+	}
+
+	public void ResumeBGM(bool _isOn)
+	{
+		if (!_isOn)
+		{
+			StopBackground();
+		}
+		else if (mBgName != null)
+		{
+			PlayAudio(mBgName, true, false, AudioType.BgMusic);
+		}
+	}
+
+	public void ClearAllAudio()
+	{
+		foreach (AudioSource audio in mAudios.Values)
+		{
+			if (audio != null)
+			{
+				audio.Stop();
+				GameSpawnManager.Instance.DespawnAudio(audio.transform);
+			}
+		}
+		mAudios.Clear();
+	}
+}

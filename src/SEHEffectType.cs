@@ -1,0 +1,2 @@
+// Where a race effect belongs.
+public enum SEHEffectType { Game }

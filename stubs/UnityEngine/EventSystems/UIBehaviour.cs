@@ -1,0 +1,7 @@
+// Stands in for Unity's UnityEngine.EventSystems.UIBehaviour.
+namespace UnityEngine.EventSystems
+{
+	public abstract class UIBehaviour : MonoBehaviour
+	{
+	}
+}

@@ -1,0 +1,18 @@
+// Stands in for Unity's UnityEngine.UI.Graphic and MaskableGraphic.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+	[RequireComponent(typeof(RectTransform))]
+	public abstract class Graphic : UIBehaviour
+	{
+		public virtual Color color { get; set; } = Color.white;
+		public bool raycastTarget { get; set; } = true;
+		public RectTransform rectTransform { get { return GetComponent<RectTransform>(); } }
+		public virtual void SetNativeSize() { }
+	}
+
+	public abstract class MaskableGraphic : Graphic
+	{
+	}
+}
