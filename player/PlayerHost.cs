@@ -1,5 +1,6 @@
 // The host's part of the game: starts GameInterface on a scene and runs the player's commands.
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -40,7 +41,7 @@ public class PlayerHost
 		switch (name)
 		{
 			case "wait":
-				for (int i = (int)Math.Round(float.Parse(args[0]) / FRAME); i > 0; i--)
+				for (int i = (int)Math.Round(float.Parse(args[0], CultureInfo.InvariantCulture) / FRAME); i > 0; i--)
 					Host.Frame(FRAME);
 				return "";
 			case "screen":
@@ -58,7 +59,7 @@ public class PlayerHost
 				Host.KeyDown((KeyCode)Enum.Parse(typeof(KeyCode), args[0]));
 				break;
 			case "axis":
-				Host.SetAxis(args[0], float.Parse(args[1]));
+				Host.SetAxis(args[0], float.Parse(args[1], CultureInfo.InvariantCulture));
 				return "";
 			case "type":
 				Object(args[0]).GetComponent<InputField>().text = args.Length > 1 ? args[1] : "";

@@ -1,4 +1,4 @@
-// Stand-in for the game's resource loader over Resources.
+// Loads the game's views and sprites from Resources.
 using UnityEngine;
 
 public static class ObjectLoader

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// The RB ball's state: a component of the ball's view that runs it along its path with a RotationPathScript,
-// counts the score, takes its contacts (obstacles stop it, diamonds add to the save) and runs on after a playback.
+// The RB ball's state: a component of its view that runs it along its path, counts the score and takes its contacts.
 public class RotationPathState : MonoBehaviour
 {
 	const int IDLE = 0, RUN = 1, PLAYBACK = 2, DEAD = 3;

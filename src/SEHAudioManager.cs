@@ -25,7 +25,11 @@ public class SEHAudioManager
 	{
 		if (_type == AudioType.BgMusic)
 		{
-			// The music is remembered even when off, so ResumeBGM can start it later.
+			// One music at a time; it is remembered even when off, so ResumeBGM can start it later.
+			if (_name != mBgName)
+			{
+				StopBackground();
+			}
 			mBgName = _name;
 		}
 		if (!(_type == AudioType.BgMusic ? RCPlayerData.Instance.pIsMusic : RCPlayerData.Instance.pIsSound))

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// The race's racers: the player (SEHPlayer) in the middle lane and an AI (SEHAIPlayer) for each other
+// The race's racers: the player (SEHPlayer) and an AI (SEHAIPlayer) for each other
 // CMRoleInfoData role, at the road's start, with the camera rig that follows the player.
 public class SEHCharacterManager
 {
@@ -50,6 +50,7 @@ public class SEHCharacterManager
 
 		// AIs start on the lanes just ahead, each a little faster than the last, more so at a higher difficulty.
 		int diff = MonoSingleton<ActivityOnlineCtl>.Instance.pLevelDiffculty;
+		float[] lanes = SingletonNoMono<MainSceneDef>.Instance.pRoadPosID;
 		foreach (int id in ConfigDataT<CMRoleInfoData>.dataMap.Keys)
 		{
 			int i = pLstAIPlayer.Count;
@@ -57,7 +58,7 @@ public class SEHCharacterManager
 			{
 				continue;
 			}
-			SEHAIPlayer ai = Create(mAIPrefab, new Vector3((i % 3 - 1) * pPlayer.LaneWidth, 0, 2 * (i + 1))).GetComponent<SEHAIPlayer>();
+			SEHAIPlayer ai = Create(mAIPrefab, new Vector3(lanes[i % lanes.Length], 0, 2 * (i + 1))).GetComponent<SEHAIPlayer>();
 			ai.name = ai.m_strPlayerName = id.ToString();
 			ai.Speed = pPlayer.Speed * (0.85f + 0.05f * i + 0.02f * diff);
 			pLstAIPlayer.Add(ai);

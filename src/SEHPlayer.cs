@@ -2,7 +2,7 @@ using UnityEngine;
 
 // The racer the player drives: runs along the road once the start countdown ends, changes lane, boosts,
 // picks up the props it touches, prompts the steering guide on a first race, and passes the finish at
-// the road's length (a road of length 0, the endless mode, after EndlessTime).
+// the road's length. Its lanes are MainSceneDef.pRoadPosID; it starts in the middle one.
 [RequireComponent(typeof(CharacterController))]
 public class SEHPlayer : MonoBehaviour
 {
@@ -11,14 +11,12 @@ public class SEHPlayer : MonoBehaviour
 	public float Speed = 20f;
 	public float BoostSpeed = 32f;
 	public float BoostTime = 3f;
-	public float LaneWidth = 3f;
 	public float LaneSpeed = 12f;
-	public float EndlessTime = 60f;
 
 	CharacterController mController;
+	float[] mLanes = SingletonNoMono<MainSceneDef>.Instance.pRoadPosID;
 	int mLane;
 	float mBoostTime;
-	float mRunTime;
 	float mStartZ;
 	int mGuideStep;
 
@@ -30,6 +28,7 @@ public class SEHPlayer : MonoBehaviour
 	void Start()
 	{
 		mController = GetComponent<CharacterController>();
+		mLane = mLanes.Length / 2;
 		pGroundHeight = transform.position.y;
 		mStartZ = transform.position.z;
 		mGuideStep = RCPlayerData.Instance.pIsFinishGuide ? 2 : 0;
@@ -49,9 +48,8 @@ public class SEHPlayer : MonoBehaviour
 			SEHCameraManage.Instance.ResetFOV();
 		}
 		float x = transform.position.x;
-		mController.Move(new Vector3(Mathf.MoveTowards(x, mLane * LaneWidth, LaneSpeed * dt) - x, 0, (mBoostTime > 0 ? BoostSpeed : Speed) * dt));
+		mController.Move(new Vector3(Mathf.MoveTowards(x, mLanes[mLane], LaneSpeed * dt) - x, 0, (mBoostTime > 0 ? BoostSpeed : Speed) * dt));
 		pDistance = transform.position.z - mStartZ;
-		mRunTime += dt;
 		RefreshRanking();
 
 		// The first race stops twice for the guide: steer left, then right.
@@ -62,7 +60,7 @@ public class SEHPlayer : MonoBehaviour
 		}
 
 		float length = RCPlayerData.Instance.GetRoadLength();
-		pIsPassGame = length > 0 ? pDistance >= length : mRunTime >= EndlessTime;
+		pIsPassGame = length > 0 && pDistance >= length;
 	}
 
 	void RefreshRanking()
@@ -80,12 +78,12 @@ public class SEHPlayer : MonoBehaviour
 
 	public void CallLMove()
 	{
-		mLane = Mathf.Max(mLane - 1, -1);
+		mLane = Mathf.Max(mLane - 1, 0);
 	}
 
 	public void CallRMove()
 	{
-		mLane = Mathf.Min(mLane + 1, 1);
+		mLane = Mathf.Min(mLane + 1, mLanes.Length - 1);
 	}
 
 	public void CallClickSpeedUp()

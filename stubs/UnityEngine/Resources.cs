@@ -20,6 +20,7 @@ namespace UnityEngine
 
 		internal static Object Load(string path, Type type)
 		{
+			if (string.IsNullOrEmpty(path)) return null;
 			string file = Path.Combine(Host.ResourcesPath, path);
 			bool any = type == typeof(Object);
 			if (any || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))

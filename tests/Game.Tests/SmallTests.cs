@@ -74,6 +74,8 @@ public class SmallTests : TestBase
 		dot.Refresh("Image/Icon/prop_20013");
 		Assert.Equal(UIButtonDotMode.Using, dot.ButtonMode);
 		Assert.Equal("btnBgBlue", dot.BGSprite.overrideSprite.name);
+		dot.Refresh("");
+		Assert.Equal("prop_20013", dot.ImgSpirte.overrideSprite.name);
 
 		UIStarItem star = View<UIStarItem>("Prefabs/UI/UIStarItem");
 		star.Create();

@@ -71,7 +71,7 @@ public class TrackTests : TestBase
 		car.transform.position = new Vector3(50, 1, 170);
 		Wait(0.1f);
 		Assert.False(car.gameObject.activeSelf);
-		Assert.DoesNotContain(car.transform, Spawned("Prop"));
+		Assert.Equal(9, Spawned("Prop").Count);
 	}
 
 	[Fact]
