@@ -59,7 +59,9 @@ public class PlayerHost
 				Host.KeyDown((KeyCode)Enum.Parse(typeof(KeyCode), args[0]));
 				break;
 			case "axis":
-				Host.SetAxis(args[0], float.Parse(args[1], CultureInfo.InvariantCulture));
+				string axis = string.Join(" ", args);
+				int cut = axis.LastIndexOf(' ');
+				Host.SetAxis(axis.Substring(0, cut), float.Parse(axis.Substring(cut + 1), CultureInfo.InvariantCulture));
 				return "";
 			case "type":
 				Object(args[0]).GetComponent<InputField>().text = args.Length > 1 ? args[1] : "";

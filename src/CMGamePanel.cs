@@ -2,8 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-// The race HUD panel: hosts CMUIRaceInfo, the left/right buttons, the speed display, the symbol tip and
-// its UI effects; once the player passes the finish it records the race and shows CMVictoryPanel.
+// The race HUD panel: hosts CMUIRaceInfo, the left/right buttons, the speed display, the symbol tip and its UI effects; once the player passes the finish it records the race and shows CMVictoryPanel.
 public class CMGamePanel : UIBoxBase
 {
 	const string SYMBOL_PATH = "Image/CM/CMGamePanel/{0}";
@@ -116,9 +115,7 @@ public class CMGamePanel : UIBoxBase
 		RCPlayerData.Instance.SetResetInfo(_info, _num);
 	}
 
-	/// <summary>
-	/// A prop the player picked up: one more light; the meter counts as filled once the speed button replaced it.
-	/// </summary>
+	// A prop the player picked up: one more light; the meter counts as filled once the speed button replaced it.
 	public void PickUp()
 	{
 		mRaceInfo.PlusLighs();
@@ -134,10 +131,8 @@ public class CMGamePanel : UIBoxBase
 		}
 	}
 
-	/// <summary>
-	/// Records the race for the menu ("mode|exp" by difficulty, the next mode's unlock, the endless best),
-	/// saves, and shows the place.
-	/// </summary>
+	// Records the race for the menu ("mode|exp" by difficulty, the next mode's unlock, an endless race's best),
+	// saves, and shows the place.
 	void GameEnd()
 	{
 		RCPlayerData pd = RCPlayerData.Instance;
@@ -146,7 +141,7 @@ public class CMGamePanel : UIBoxBase
 		int[] exps = GlobalInitValue.pWinLevelExp;
 		pd.pRecordUniqueDegree = mode + "|" + exps[Mathf.Clamp(MonoSingleton<ActivityOnlineCtl>.Instance.pLevelDiffculty, 0, exps.Length - 1)];
 		pd.SetUniqueLevelUnLock(mode, rank, mIsLightsFull);
-		if (mode == (int)EGameType.Endless)
+		if (pEGameType == EGameType.Endless)
 		{
 			pd.pBestEndlessDis = Mathf.Max(pd.pBestEndlessDis, (int)pDistance);
 		}

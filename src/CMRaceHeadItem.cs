@@ -1,7 +1,6 @@
 using UnityEngine;
 
-// An AI's head on the race HUD's bottom row: slides left or right by how far the AI is behind or ahead
-// of the player, until stopped.
+// An AI's head on the race HUD's bottom row: slides left or right by how far the AI is behind or ahead of the player, until stopped.
 public class CMRaceHeadItem : MonoBehaviour
 {
 	const float SCALE = 5f;

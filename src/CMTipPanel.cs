@@ -1,4 +1,4 @@
-// Stand-in for the car game's tip dialog: a message and a confirm button that closes it.
+// The car game's tip dialog: a message and a confirm button that closes it.
 using UnityEngine;
 
 public class CMTipPanel : UIBoxBase

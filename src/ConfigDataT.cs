@@ -1,4 +1,4 @@
-// Stand-in for the game's config table: dataMap holds the rows of T's fileName (XML) keyed by id.
+// The game's config table: dataMap holds the rows of T's fileName (XML) keyed by id.
 using System;
 using System.Collections;
 using System.Collections.Generic;

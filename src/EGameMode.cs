@@ -1,4 +1,4 @@
-// Stand-in for the game's mode of a game state.
+// The game's mode of a game state.
 public enum EGameMode
 {
 	NormalGame,

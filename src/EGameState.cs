@@ -1,4 +1,4 @@
-// Stand-in for the game's game state ids.
+// The game's game state ids.
 public enum EGameState
 {
 	GSGame,

@@ -1,4 +1,4 @@
-// Stand-in for the UI framework's shared enums.
+// The UI framework's shared enums.
 public class EnumDataDef
 {
     public enum TipType

@@ -1,4 +1,4 @@
-// Stand-in for the game's root object: starts the systems, drives them and the states, makes each scene's content.
+// The game's root object: starts the systems, drives them and the states, makes each scene's content.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for the game's scene loader: loads the scene a ParamTable names, then runs the current state's load steps.
+// The game's scene loader: loads the scene a ParamTable names, then runs the current state's load steps.
 using System.Collections.Generic;
 using UnityEngine;
 

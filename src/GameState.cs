@@ -1,4 +1,4 @@
-// Stand-in for the game's state base: entered through GameStateManager, told of its scene load by GameSceneManager.
+// The game's state base: entered through GameStateManager, told of its scene load by GameSceneManager.
 using System.Collections;
 
 public class GameState

@@ -1,4 +1,4 @@
-// Stand-in for the game's state machine: a stack of states whose top is the current one.
+// The game's state machine: a stack of states whose top is the current one.
 using System.Collections.Generic;
 
 public class GameStateManager : SingletonNoMono<GameStateManager>

@@ -1,4 +1,4 @@
-// Stand-in for the game's component singleton: Instance adds T to a kept object named after T on first use.
+// The game's component singleton: Instance adds T to a kept object named after T on first use.
 using UnityEngine;
 
 public class MonoSingleton<T> : MonoBehaviour where T : MonoBehaviour

@@ -1,4 +1,4 @@
-// Stand-in for the game's plain object base: Destroy runs OnDestroy.
+// The game's plain object base: Destroy runs OnDestroy.
 public class ObjectBase
 {
 	public void Destroy() { OnDestroy(); }

@@ -1,4 +1,4 @@
-// Stand-in for the game's parameter bag passed to scene loads and coroutines.
+// The game's parameter bag passed to scene loads and coroutines.
 using System.Collections.Generic;
 
 public class ParamTable

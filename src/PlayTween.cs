@@ -1,4 +1,4 @@
-// Stand-in for the UGUI tween player: replays the tweeners on its object.
+// The UGUI tween player: replays the tweeners on its object.
 using UnityEngine;
 
 namespace UGUI

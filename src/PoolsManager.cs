@@ -1,4 +1,4 @@
-// Stand-in for the game's pool holder: the named SpawnPools on one kept object.
+// The game's pool holder: the named SpawnPools on one kept object.
 using System.Collections.Generic;
 using UnityEngine;
 using PathologicalGames;

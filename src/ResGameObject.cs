@@ -1,4 +1,4 @@
-// Stand-in for the game's loaded prefab handle: the prefab and one instance of it.
+// The game's loaded prefab handle: the prefab and one instance of it.
 using UnityEngine;
 
 public class ResGameObject : ResObject

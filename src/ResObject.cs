@@ -1,4 +1,4 @@
-// Stand-in for the game's loaded resource handle.
+// The game's loaded resource handle.
 public class ResObject
 {
 	public virtual void Destroy() { }

@@ -1,7 +1,6 @@
 using UnityEngine;
 
-// A computer racer, named after its CMRoleInfoData role id: runs forward at its own speed once the
-// start countdown ends.
+// A computer racer, named after its CMRoleInfoData role id: runs forward at its own speed once the start countdown ends.
 [RequireComponent(typeof(CharacterController))]
 public class SEHAIPlayer : MonoBehaviour
 {
@@ -17,8 +16,7 @@ public class SEHAIPlayer : MonoBehaviour
 
 	void Update()
 	{
-		// No move while paused, so the velocity the HUD reads stays the running one.
-		if (SEHGameBeginManage.Instance.pIsRun && Time.deltaTime > 0)
+		if (SEHGameBeginManage.Instance.pIsRun)
 		{
 			pController.Move(new Vector3(0, 0, Speed * Time.deltaTime));
 		}

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// The car game's audio: one pooled AudioSource per name from GameSpawnManager.SpawnAudio; music obeys
-// RCPlayerData.pIsMusic, sounds pIsSound.
+// The car game's audio: one pooled AudioSource per name from GameSpawnManager.SpawnAudio; music obeys RCPlayerData.pIsMusic, sounds pIsSound.
 public class SEHAudioManager
 {
 	static SEHAudioManager mInstance;

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// The race's racers: the player (SEHPlayer) and an AI (SEHAIPlayer) for each other
-// CMRoleInfoData role, at the road's start, with the camera rig that follows the player.
+// The race's racers: the player (SEHPlayer) and an AI (SEHAIPlayer) for each other CMRoleInfoData role, at the road's start, with the camera rig that follows the player.
 public class SEHCharacterManager
 {
 	const string PLAYER_PATH = "Prefabs/Race/SEHPlayer";
@@ -64,7 +63,9 @@ public class SEHCharacterManager
 			pLstAIPlayer.Add(ai);
 		}
 
-		Create(mCameraPrefab, Vector3.zero).GetComponent<SmoothFollow>().pTarget = pPlayer.transform;
+		SmoothFollow follow = Create(mCameraPrefab, Vector3.zero).GetComponent<SmoothFollow>();
+		follow.pTarget = pPlayer.transform;
+		follow.SetMomentWantedHeight();
 		SceneSectionManager.Instance.pRunner = pPlayer.transform;
 	}
 

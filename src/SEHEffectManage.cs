@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// The race's effects: one-object views under Prefabs/Effects, loaded once, copied on demand and all
-// destroyed by Release.
+// The race's effects: one-object views under Prefabs/Effects, loaded once, copied on demand and all destroyed by Release.
 public class SEHEffectManage
 {
 	const string PATH = "Prefabs/Effects/";

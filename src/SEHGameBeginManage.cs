@@ -1,8 +1,7 @@
 using System.Collections;
 using UnityEngine;
 
-// The start of a race: SetStatus(Show) and EndlessCount count 3 s down, then the racers run and the
-// track's items come alive.
+// The start of a race: SetStatus(Show) and EndlessCount count 3 s down, then the racers run and the track's items come alive.
 public class SEHGameBeginManage
 {
 	static SEHGameBeginManage mInstance;

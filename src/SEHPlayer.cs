@@ -1,8 +1,6 @@
 using UnityEngine;
 
-// The racer the player drives: runs along the road once the start countdown ends, changes lane, boosts,
-// picks up the props it touches, prompts the steering guide on a first race, and passes the finish at
-// the road's length. Its lanes are MainSceneDef.pRoadPosID; it starts in the middle one.
+// The racer the player drives: runs along the road once the start countdown ends, changes lane, boosts, picks up the props it touches, prompts the steering guide on a first race, and passes the finish at the road's length. Its lanes are MainSceneDef.pRoadPosID; it starts in the middle one.
 [RequireComponent(typeof(CharacterController))]
 public class SEHPlayer : MonoBehaviour
 {
@@ -38,7 +36,7 @@ public class SEHPlayer : MonoBehaviour
 	void Update()
 	{
 		float dt = Time.deltaTime;
-		if (pIsPassGame || !SEHGameBeginManage.Instance.pIsRun || dt <= 0)
+		if (pIsPassGame || !SEHGameBeginManage.Instance.pIsRun)
 		{
 			return;
 		}
@@ -94,9 +92,7 @@ public class SEHPlayer : MonoBehaviour
 		SEHCameraManage.Instance.SetFOV(75f);
 	}
 
-	/// <summary>
-	/// A prop (coin or fruit) it touches fills the HUD's energy meter and goes back to the track.
-	/// </summary>
+	// A prop (coin or fruit) it touches fills the HUD's energy meter and goes back to the track.
 	void OnTriggerEnter(Collider other)
 	{
 		for (Transform tf = other.transform; tf != null; tf = tf.parent)

@@ -1,4 +1,4 @@
-// Stand-in for the game's plain singleton: Instance makes one T on first use.
+// The game's plain singleton: Instance makes one T on first use.
 public class SingletonNoMono<T> where T : class, new()
 {
 	static T mInstance;

@@ -1,7 +1,6 @@
 using UnityEngine;
 
-// The race's sky: the component of the SkyBoxPlane view, kept across scenes, showing one of
-// CfgCollectorManager's sky maps.
+// The race's sky: the component of the SkyBoxPlane view, kept across scenes, showing one of CfgCollectorManager's sky maps.
 public class SkyBoxLogic : MonoBehaviour
 {
 	public static SkyBoxLogic Instance;
@@ -27,9 +26,7 @@ public class SkyBoxLogic : MonoBehaviour
 		CfgCollectorManager.Instance.pSkyMapData.TryGetValue(_id, out mSkyMap);
 	}
 
-	/// <summary>
-	/// Hidden between races; the next InitSkyBox shows it again.
-	/// </summary>
+	// Hidden between races; the next InitSkyBox shows it again.
 	public void Release()
 	{
 		gameObject.SetActive(false);

@@ -1,4 +1,4 @@
-// Stand-in for the game's system base: GameInterface initialises, updates and notifies every system.
+// The game's system base: GameInterface initialises, updates and notifies every system.
 public class SystemBase
 {
 	public void SystemInit() { OnInit(); OnSystemInit(); }

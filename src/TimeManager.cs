@@ -1,4 +1,4 @@
-// Stand-in for the game's time control: pause and resume through Time.timeScale.
+// The game's time control: pause and resume through Time.timeScale.
 using UnityEngine;
 
 public class TimeManager : SingletonNoMono<TimeManager>

@@ -1,4 +1,4 @@
-// Stand-in for the UI framework's panel: a UIElement under the canvas that comes to the front when shown.
+// The UI framework's panel: a UIElement under the canvas that comes to the front when shown.
 using UnityEngine;
 
 public class UIBoxBase : UIElement

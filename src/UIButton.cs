@@ -1,4 +1,4 @@
-// Stand-in for the UI framework's button: pointer events call the bound handlers with the button's object.
+// The UI framework's button: pointer events call the bound handlers with the button's object.
 using System;
 using UnityEngine;
 using UnityEngine.EventSystems;

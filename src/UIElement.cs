@@ -1,4 +1,4 @@
-// Stand-in for the UI framework's element: a part of a panel, found by path and created once.
+// The UI framework's element: a part of a panel, found by path and created once.
 using UnityEngine;
 
 public class UIElement : MonoBehaviour

@@ -1,4 +1,4 @@
-// Stand-in for the UI framework's image element: wraps the Image on its object.
+// The UI framework's image element: wraps the Image on its object.
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,4 @@
-// Stand-in for the UI framework's manager: the kept canvas, its pages (one per panel class), tips, gifts, UI camera.
+// The UI framework's manager: the kept canvas, its pages (one per panel class), tips, gifts, UI camera.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

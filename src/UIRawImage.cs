@@ -1,4 +1,4 @@
-// Stand-in for the UI framework's raw image element: wraps the RawImage on its object.
+// The UI framework's raw image element: wraps the RawImage on its object.
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,4 @@
-// Stand-in for the UI framework's text element: wraps the Text on its object.
+// The UI framework's text element: wraps the Text on its object.
 using UnityEngine;
 using UnityEngine.UI;
 

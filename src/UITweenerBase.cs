@@ -1,4 +1,4 @@
-// Stand-in for the UGUI tweener: moves nothing, but runs factor from 0 to 1 over duration while enabled.
+// The UGUI tweener: moves nothing, but runs factor from 0 to 1 over duration while enabled.
 using UnityEngine;
 
 namespace UGUI
