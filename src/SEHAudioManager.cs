@@ -35,7 +35,12 @@ public class SEHAudioManager
 		{
 			return;
 		}
+		PlaySource(_name, _loop, _restart);
+	}
 
+	// Plays the pooled AudioSource of this name, spawning it on first use.
+	public void PlaySource(string _name, bool _loop, bool _restart)
+	{
 		AudioSource audio;
 		if (!mAudios.TryGetValue(_name, out audio) || audio == null)
 		{

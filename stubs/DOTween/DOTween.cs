@@ -100,10 +100,6 @@ namespace DG.Tweening
 		{
 			return DOTween.Add(new Tweener(target, () => target.localScale, v => target.localScale = v, endValue, duration));
 		}
-		public static Tweener DOScale(this Transform target, float endValue, float duration)
-		{
-			return DOScale(target, new Vector3(endValue, endValue, endValue), duration);
-		}
 	}
 
 	public static class TweenSettingsExtensions

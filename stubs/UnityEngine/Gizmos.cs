@@ -13,7 +13,6 @@ namespace UnityEngine
 		}
 
 		public static readonly List<Record> Recorded = new List<Record>();
-		public static Color color { get; set; } = Color.white;
 
 		public static void DrawLine(Vector3 from, Vector3 to) { Recorded.Add(new Record { kind = "Line", from = from, to = to }); }
 		public static void DrawSphere(Vector3 center, float radius) { Recorded.Add(new Record { kind = "Sphere", from = center, to = center, radius = radius }); }

@@ -21,8 +21,8 @@ public class RaceTests : TestBase
 	// From the menu, with the guide done, to the HUD of a mode-1 race (the countdown running).
 	PlayerHost Race()
 	{
-		PlayerHost player = Start("Main");
 		RCPlayerData.Instance.pIsFinishGuide = true;
+		PlayerHost player = Start("Main");
 		RCPlayerData.Instance.pCurUniqueLevelID = 1;
 		RCUILogic.Instance.GetMainPanel().SimpleStart();
 		Run(player, "wait 2.1");
@@ -35,10 +35,10 @@ public class RaceTests : TestBase
 	[InlineData(3, "CMUIRank/BtnStartRank", "CMGameBuyPanel", "Background5")]
 	public void ALevelPanelStartLoadsTheRaceAndShowsItsCardThenTheHUD(int mode, string start, string card, string music)
 	{
-		PlayerHost player = Start("Main");
 		RCPlayerData pd = RCPlayerData.Instance;
 		pd.pIsFinishGuide = pd.pIsFirstRankEditor = true;
 		pd.pLevelUnLock.Add(3);
+		PlayerHost player = Start("Main");
 		Run(player, "open CMLevelPanel");
 		Run(player, "click Canvas/CMLevelPanel/LevelInfo/ScrollView/Viewport/Content/Item" + (mode - 1) + "/Content/ObjUnLock/BtnSelect");
 		Run(player, "click Canvas/CMLevelPanel/CMUILevelInfo/" + start);
@@ -46,7 +46,7 @@ public class RaceTests : TestBase
 
 		Assert.Equal("GameScreen", Application.loadedLevelName);
 		Assert.Equal(new[] { 40, 60, 80, 100 }, GameSceneManager.Instance.pProcessList);
-		Assert.False(On("Canvas/CMMainPanel") || On("Canvas/CMLevelPanel") || On("Canvas/CMGamePanel"));
+		Assert.Equal(new[] { card }, Host.Find("Canvas").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
 		Assert.True(On("Canvas/" + card));
 		Assert.Contains("audio " + music, Run(player, "screen"));
 		Assert.NotNull(Racer());

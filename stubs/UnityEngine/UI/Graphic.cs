@@ -7,7 +7,6 @@ namespace UnityEngine.UI
 	public abstract class Graphic : UIBehaviour
 	{
 		public virtual Color color { get; set; } = Color.white;
-		public bool raycastTarget { get; set; } = true;
 		public RectTransform rectTransform { get { return GetComponent<RectTransform>(); } }
 		public virtual void SetNativeSize() { }
 	}

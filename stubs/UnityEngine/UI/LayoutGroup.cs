@@ -11,7 +11,7 @@ namespace UnityEngine.UI
 	public class GridLayoutGroup : LayoutGroup
 	{
 		public Vector2 cellSize { get; set; } = new Vector2(100, 100);
-		public Vector2 spacing { get; set; } = Vector2.zero;
+		public Vector2 spacing { get; set; }
 	}
 
 	public class ScrollRect : UIBehaviour
