@@ -101,6 +101,8 @@ public class PlayerHost
 		if (!go.activeInHierarchy)
 			throw new ArgumentException(go.name + " is not active");
 		PointerEventData data = new PointerEventData(EventSystem.current) { pointerPress = go, pointerEnter = go };
+		if (kind == "up")
+			Host.MouseButtonUp(0);
 		foreach (Component c in go.GetComponents<Component>())
 		{
 			if (kind == "click" && c is IPointerClickHandler)

@@ -15,9 +15,8 @@ public class ConfigDataT<T> where T : new()
 	static Dictionary<int, T> Load()
 	{
 		Dictionary<int, T> map = new Dictionary<int, T>();
-		const BindingFlags flags = BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance;
-		MemberInfo[] file = typeof(T).GetMember("fileName", flags);
-		string path = file.Length == 0 ? null : (string)GetValue(file[0]);
+		FieldInfo file = typeof(T).GetField("fileName", BindingFlags.Public | BindingFlags.Static);
+		string path = file == null ? null : (string)file.GetValue(null);
 		TextAsset text = path == null ? null : Resources.Load<TextAsset>(path);
 		if (text == null)
 			return map;
@@ -47,15 +46,6 @@ public class ConfigDataT<T> where T : new()
 			else if (field != null)
 				field.SetValue(data, Parse(attr.Value, field.FieldType));
 		}
-	}
-
-	static object GetValue(MemberInfo member)
-	{
-		FieldInfo field = member as FieldInfo;
-		if (field != null)
-			return field.GetValue(field.IsStatic ? null : new T());
-		PropertyInfo prop = (PropertyInfo)member;
-		return prop.GetValue(prop.GetGetMethod().IsStatic ? null : new T());
 	}
 
 	// Lists are "a,b", dictionaries "k:v,k:v".

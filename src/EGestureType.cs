@@ -2,8 +2,4 @@
 public enum EGestureType
 {
 	None,
-	Left,
-	Right,
-	Up,
-	Down,
 }

@@ -3,11 +3,10 @@ using UnityEngine;
 
 public class RenderShadow
 {
-	public RenderTexture pSource;
 	public RenderTexture pShadowTexture;
 
 	public void OnPostRender()
 	{
-		Graphics.Blit(pSource, pShadowTexture, null);
+		Graphics.Blit(null, pShadowTexture, null);
 	}
 }

@@ -26,7 +26,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public int layer { get { return mLayer; } set { mLayer = value; } }
 		public string tag { get { return mTag; } set { mTag = value; } }
-		public bool CompareTag(string tag) { return mTag == tag; }
 		public bool activeSelf { get { return mActive; } }
 		public bool activeInHierarchy { get { return mActive && (mTransform.mParent == null || mTransform.mParent.gameObject.activeInHierarchy); } }
 
@@ -74,8 +73,7 @@ namespace UnityEngine
 				return mTransform;
 			}
 			foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (var req in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (req != null && GetComponent(req) == null) AddComponent(req);
+				if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
 			var c = (Component)Activator.CreateInstance(componentType, true);
 			c.mGameObject = this;
 			mComps.Add(c);

@@ -1,7 +1,6 @@
 // Stands in for Unity's Transform and RectTransform: hierarchy, sibling order, paths and local/world math.
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -43,15 +42,7 @@ namespace UnityEngine
 		}
 		public Transform FindChild(string name) { return Find(name); }
 
-		List<Transform> Siblings { get { return mParent != null ? mParent.mChildren : Host.Roots.Select(g => g.transform).ToList(); } }
-		public int GetSiblingIndex() { return Siblings.IndexOf(this); }
-		public void SetSiblingIndex(int index)
-		{
-			if (mParent == null) return;
-			mParent.mChildren.Remove(this);
-			mParent.mChildren.Insert(System.Math.Clamp(index, 0, mParent.mChildren.Count), this);
-		}
-		public void SetAsLastSibling() { if (mParent != null) SetSiblingIndex(mParent.mChildren.Count); }
+		public void SetAsLastSibling() { if (mParent != null) { mParent.mChildren.Remove(this); mParent.mChildren.Add(this); } }
 
 		public Vector3 localPosition { get { return mLocalPosition; } set { mLocalPosition = value; } }
 		public Quaternion localRotation { get { return mLocalRotation; } set { mLocalRotation = value; } }

@@ -33,22 +33,6 @@ public class CarMenuTests : TestBase
 	}
 
 	[Fact]
-	public void BackFromARaceTheMenuShowsOnlyItsPanelsAndTheLevelPanelForTheGain()
-	{
-		PlayerHost player = Start("Main");
-		Run(player, "click Canvas/CMGuidePanel/Section/Main/BtnStart");
-		Run(player, "wait 1");
-		RCPlayerData.Instance.pIsFinishGuide = true;
-		RCPlayerData.Instance.pRecordUniqueDegree = "1|5";
-		GameStateManager.Instance.PopSwitchGS();
-		Run(player, "wait 0.1");
-
-		Assert.Equal("Main", Application.loadedLevelName);
-		Assert.IsType<GSMenu>(GameStateManager.Instance.pCurrentGS);
-		Assert.Equal(new[] { "CMMainPanel", "CMLevelPanel" }, Host.Find("Canvas").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
-	}
-
-	[Fact]
 	public void GarageBrowsesBuysUpgradesAndSwitchesTheRole()
 	{
 		const string P = "Canvas/CMCarPanel/", INFO = P + "CMUICarInfo/";
@@ -70,10 +54,14 @@ public class CarMenuTests : TestBase
 		turned = car.localRotation;
 		Run(player, "wait 0.1");
 		Assert.Equal(turned, car.localRotation);
-		Host.SetAxis("Mouse X", 1);
+		Run(player, "axis Mouse X 1");
 		Run(player, "wait 0.1");
 		Assert.NotEqual(turned, car.localRotation);
-		Host.SetAxis("Mouse X", 0);
+		Run(player, "axis Mouse X 0");
+		Run(player, "up " + P + "Content/BtnTurn");
+		turned = car.localRotation;
+		Run(player, "wait 0.1");
+		Assert.NotEqual(turned, car.localRotation);
 
 		Run(player, "click " + INFO + "BtnBuy");
 		Assert.Equal(GlobalInitValue.pBTMoney - 5000, pd.GetPropNum(20004));

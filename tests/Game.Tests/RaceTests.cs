@@ -141,7 +141,7 @@ public class RaceTests : TestBase
 		Run(player, "wait 0.1");
 		Assert.Equal("Main", Application.loadedLevelName);
 		Assert.IsType<GSMenu>(GameStateManager.Instance.pCurrentGS);
-		Assert.True(On("Canvas/CMLevelPanel"));
+		Assert.Equal(new[] { "CMMainPanel", "CMLevelPanel" }, Host.Find("Canvas").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
 		Assert.Equal(string.Empty, RCPlayerData.Instance.pRecordUniqueDegree);
 		Assert.Equal(2, RCPlayerData.Instance.GetUniqueLevelRank(1));
 	}

@@ -115,7 +115,7 @@ public class SmallTests : TestBase
 	}
 
 	[Fact]
-	public void RenderHooksBlitOnlyWhenTheyShould()
+	public void RenderHooksBlitOnlyWhenTheyShouldAndShakesFollowTheCurve()
 	{
 		CameraMohu blur = new GameObject("Main Camera").AddComponent<CameraMohu>();
 		blur.blurShader = Resources.Load<Shader>("Shaders/Blur");
@@ -137,11 +137,7 @@ public class SmallTests : TestBase
 		hook.SetRenderShadow(new RenderShadow { pShadowTexture = new RenderTexture(64, 64, 0) });
 		hook.SendMessage("OnPostRender");
 		Assert.Equal(blits + 2, Graphics.blitCount);
-	}
 
-	[Fact]
-	public void ShakesFollowTheCurveAndStopAsTheirModeSays()
-	{
 		AnimationCurve curve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(0.05f, 1f), new Keyframe(0.09f, 0.5f));
 		GameObject rig = new GameObject("CameraParent");
 		CameraShake shake = rig.AddComponent<CameraShake>();
