@@ -1,19 +1,6 @@
 // The roles of a battle: in this game the racers, which ClearRole releases.
-public class RoleService
+public class RoleService : SingletonNoMono<RoleService>
 {
-	static RoleService mInstance;
-	public static RoleService Instance
-	{
-		get
-		{
-			if (mInstance == null)
-			{
-				mInstance = new RoleService();
-			}
-			return mInstance;
-		}
-	}
-
 	public void ClearRole()
 	{
 		SEHCharacterManager.Instance.Release();

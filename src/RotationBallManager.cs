@@ -1,22 +1,9 @@
 using UnityEngine;
 
 // The RB game: builds the level and the ball on its path, shows the game panel, and starts, revives and clears the ball.
-public class RotationBallManager
+public class RotationBallManager : SingletonNoMono<RotationBallManager>
 {
 	const string BALL_PATH = "Prefabs/RotationBall/RotationBall";
-
-	static RotationBallManager mInstance;
-	public static RotationBallManager Instance
-	{
-		get
-		{
-			if (mInstance == null)
-			{
-				mInstance = new RotationBallManager();
-			}
-			return mInstance;
-		}
-	}
 
 	RotationPathState m_ball;
 

@@ -2,21 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 // The car game's audio: one pooled AudioSource per name from GameSpawnManager.SpawnAudio; music obeys RCPlayerData.pIsMusic, sounds pIsSound.
-public class SEHAudioManager
+public class SEHAudioManager : SingletonNoMono<SEHAudioManager>
 {
-	static SEHAudioManager mInstance;
-	public static SEHAudioManager Instance
-	{
-		get
-		{
-			if (mInstance == null)
-			{
-				mInstance = new SEHAudioManager();
-			}
-			return mInstance;
-		}
-	}
-
 	Dictionary<string, AudioSource> mAudios = new Dictionary<string, AudioSource>();
 	string mBgName;
 

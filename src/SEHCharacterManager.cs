@@ -2,25 +2,12 @@ using System.Collections.Generic;
 using UnityEngine;
 
 // The race's racers: the player (SEHPlayer) and an AI (SEHAIPlayer) for each other CMRoleInfoData role, at the road's start, with the camera rig that follows the player.
-public class SEHCharacterManager
+public class SEHCharacterManager : SingletonNoMono<SEHCharacterManager>
 {
 	const string PLAYER_PATH = "Prefabs/Race/SEHPlayer";
 	const string AI_PATH = "Prefabs/Race/SEHAIPlayer";
 	const string CAMERA_PATH = "Prefabs/Camera/SEHCameraManage";
 	const int MAX_AI = 3;
-
-	static SEHCharacterManager mInstance;
-	public static SEHCharacterManager Instance
-	{
-		get
-		{
-			if (mInstance == null)
-			{
-				mInstance = new SEHCharacterManager();
-			}
-			return mInstance;
-		}
-	}
 
 	GameObject mPlayerPrefab;
 	GameObject mAIPrefab;
@@ -30,7 +17,7 @@ public class SEHCharacterManager
 	public SEHPlayer pPlayer { get; private set; }
 	public List<SEHAIPlayer> pLstAIPlayer { get; private set; }
 
-	SEHCharacterManager()
+	public SEHCharacterManager()
 	{
 		pLstAIPlayer = new List<SEHAIPlayer>();
 	}

@@ -2,23 +2,10 @@ using System.Collections.Generic;
 using UnityEngine;
 
 // The race's effects: one-object views under Prefabs/Effects, loaded once, copied on demand and all destroyed by Release.
-public class SEHEffectManage
+public class SEHEffectManage : SingletonNoMono<SEHEffectManage>
 {
 	const string PATH = "Prefabs/Effects/";
 	static readonly string[] PRELOAD = { "UI_10002", "UI_10006", "EScamera_1", "EScamera_2", "EScamera_3" };
-
-	static SEHEffectManage mInstance;
-	public static SEHEffectManage Instance
-	{
-		get
-		{
-			if (mInstance == null)
-			{
-				mInstance = new SEHEffectManage();
-			}
-			return mInstance;
-		}
-	}
 
 	Dictionary<string, GameObject> mPrefabs = new Dictionary<string, GameObject>();
 	List<GameObject> mEffects = new List<GameObject>();

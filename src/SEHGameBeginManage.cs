@@ -2,21 +2,8 @@ using System.Collections;
 using UnityEngine;
 
 // The start of a race: SetStatus(Show) and EndlessCount count 3 s down, then the racers run and the track's items come alive.
-public class SEHGameBeginManage
+public class SEHGameBeginManage : SingletonNoMono<SEHGameBeginManage>
 {
-	static SEHGameBeginManage mInstance;
-	public static SEHGameBeginManage Instance
-	{
-		get
-		{
-			if (mInstance == null)
-			{
-				mInstance = new SEHGameBeginManage();
-			}
-			return mInstance;
-		}
-	}
-
 	EGameBeginStatus mStatus = EGameBeginStatus.None;
 
 	public bool pIsRun

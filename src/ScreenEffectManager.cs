@@ -1,21 +1,8 @@
 using UnityEngine;
 
 // Full-screen effects (one-object views Prefabs/Effects/<id>): holds the one showing, which a new one replaces.
-public class ScreenEffectManager
+public class ScreenEffectManager : SingletonNoMono<ScreenEffectManager>
 {
-	static ScreenEffectManager mInstance;
-	public static ScreenEffectManager Instance
-	{
-		get
-		{
-			if (mInstance == null)
-			{
-				mInstance = new ScreenEffectManager();
-			}
-			return mInstance;
-		}
-	}
-
 	GameObject mEffect;
 
 	public void CreateScreenEffect(int _id)

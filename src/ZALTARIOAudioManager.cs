@@ -1,21 +1,8 @@
 using UnityEngine;
 
 // MB's sounds, played through SEHAudioManager's pooled sources; sounds stay silent while MBPlayerData.pSound is 0.
-public class ZALTARIOAudioManager
+public class ZALTARIOAudioManager : SingletonNoMono<ZALTARIOAudioManager>
 {
-	static ZALTARIOAudioManager mInstance;
-	public static ZALTARIOAudioManager Instance
-	{
-		get
-		{
-			if (mInstance == null)
-			{
-				mInstance = new ZALTARIOAudioManager();
-			}
-			return mInstance;
-		}
-	}
-
 	public void PlayAudio(string _name, bool _loop, bool _restart, AudioType _type)
 	{
 		if (_type == AudioType.Sound && MBPlayerData.Instance.pSound == 0)
