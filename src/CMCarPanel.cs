@@ -364,6 +364,7 @@ public class CMCarPanel : UIBoxBase
         {
             roleMan.ActiveModel(ConfigDataT<CMCarData>.dataMap[carId].pRoleId.ToString());
             pd.pInGameModelName = int.Parse(roleMan.GetCurModelName());
+            pd.Save();
         }
         SingletonNoMono<RCUILogic>.Instance.GetMainPanel().Render3DRoleAndCar();
         Debug.Log(pd.pInGameCarName + "   " + pd.pInGameModelName);

@@ -113,9 +113,10 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
         }
     }
 
+    // A role is unlocked by the save's list or by an owned car of that role.
     public bool GetRoleUnlock(int roleId)
     {
-        return pRoleUnlock.Contains(roleId);
+        return pRoleUnlock.Contains(roleId) || pCars.Exists(c => ConfigDataT<CMCarData>.dataMap[c.pId].pRoleId == roleId);
     }
 
     public bool GetUniqueLevelUnLock(int mode)

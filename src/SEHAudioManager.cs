@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// The car game's audio: one pooled AudioSource per name from GameSpawnManager.SpawnAudio; music obeys RCPlayerData.pIsMusic, sounds pIsSound.
+// The games' audio: one pooled AudioSource per name from GameSpawnManager.SpawnAudio; music and sounds obey the switches of the game in play.
 public class SEHAudioManager : SingletonNoMono<SEHAudioManager>
 {
 	Dictionary<string, AudioSource> mAudios = new Dictionary<string, AudioSource>();
@@ -18,16 +18,11 @@ public class SEHAudioManager : SingletonNoMono<SEHAudioManager>
 			}
 			mBgName = _name;
 		}
-		if (!(_type == AudioType.BgMusic ? RCPlayerData.Instance.pIsMusic : RCPlayerData.Instance.pIsSound))
+		if (!IsOn(_type == AudioType.BgMusic))
 		{
 			return;
 		}
-		PlaySource(_name, _loop, _restart);
-	}
 
-	// Plays the pooled AudioSource of this name, spawning it on first use.
-	public void PlaySource(string _name, bool _loop, bool _restart)
-	{
 		AudioSource audio;
 		if (!mAudios.TryGetValue(_name, out audio) || audio == null)
 		{
@@ -44,6 +39,20 @@ public class SEHAudioManager : SingletonNoMono<SEHAudioManager>
 		if (_restart || !audio.isPlaying)
 		{
 			audio.Play();
+		}
+	}
+
+	// MB's switches in scene Empty, RB's in RotationEmpty, the car game's elsewhere.
+	bool IsOn(bool _music)
+	{
+		switch (Application.loadedLevelName)
+		{
+			case "Empty":
+				return (_music ? MBPlayerData.Instance.pMusic : MBPlayerData.Instance.pSound) != 0;
+			case "RotationEmpty":
+				return (_music ? RBPlayerData.Instance.pMusic : RBPlayerData.Instance.pSound) != 0;
+			default:
+				return _music ? RCPlayerData.Instance.pIsMusic : RCPlayerData.Instance.pIsSound;
 		}
 	}
 

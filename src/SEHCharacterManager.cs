@@ -34,7 +34,7 @@ public class SEHCharacterManager : SingletonNoMono<SEHCharacterManager>
 		Release();
 		pPlayer = Create(mPlayerPrefab, Vector3.zero).GetComponent<SEHPlayer>();
 
-		// AIs start on the lanes just ahead, each a little faster than the last, more so at a higher difficulty.
+		// AIs start on the lanes just ahead, each faster than the last (the second outruns the player's base speed), more so at a higher difficulty.
 		int diff = MonoSingleton<ActivityOnlineCtl>.Instance.pLevelDiffculty;
 		float[] lanes = SingletonNoMono<MainSceneDef>.Instance.pRoadPosID;
 		foreach (int id in ConfigDataT<CMRoleInfoData>.dataMap.Keys)
@@ -46,7 +46,7 @@ public class SEHCharacterManager : SingletonNoMono<SEHCharacterManager>
 			}
 			SEHAIPlayer ai = Create(mAIPrefab, new Vector3(lanes[i % lanes.Length], 0, 2 * (i + 1))).GetComponent<SEHAIPlayer>();
 			ai.name = ai.m_strPlayerName = id.ToString();
-			ai.Speed = pPlayer.Speed * (0.85f + 0.05f * i + 0.02f * diff);
+			ai.Speed = pPlayer.Speed * (0.9f + 0.15f * i + 0.02f * diff);
 			pLstAIPlayer.Add(ai);
 		}
 

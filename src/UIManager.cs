@@ -76,12 +76,25 @@ public class UIManager
         GiftClickList(new List<int> { id }, callback, type);
     }
 
-    // Asks SystemCaller to pay for each gift, then calls back once with whether all were paid.
+    // Asks SystemCaller to pay for each gift and grants a paid gift's items (CMGiftData by searchID),
+    // then calls back once with whether all were paid.
     public void GiftClickList(List<int> ids, Action<bool> callback, int type)
     {
         bool paid = true;
         foreach (int id in ids)
-            paid &= SingletonNoMono<SystemCaller>.Instance.Pay(id);
+        {
+            if (!SingletonNoMono<SystemCaller>.Instance.Pay(id))
+            {
+                paid = false;
+                continue;
+            }
+            RCPlayerData pd = RCPlayerData.Instance;
+            foreach (DLGiftData gift in ConfigDataT<DLGiftData>.dataMap.Values)
+                if (gift.searchID == id)
+                    foreach (var item in gift.getItem)
+                        pd.AddAll(item.Key, item.Value);
+            pd.Save();
+        }
         if (callback != null)
             callback(paid);
     }

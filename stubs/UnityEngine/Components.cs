@@ -26,11 +26,15 @@ namespace UnityEngine
 
 	public sealed class AudioSource : Behaviour
 	{
+		bool mPlaying;
+		int mFrame;
 		public AudioClip clip { get; set; }
 		public bool loop { get; set; }
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = clip != null; }
-		public void Stop() { isPlaying = false; }
+		// Placeholder clips have no length: a one-shot ends after the frame it played in (input between frames
+		// belongs to the next one), a loop plays until stopped.
+		public bool isPlaying { get { return mPlaying && (loop || mFrame == Host.sFrame); } }
+		public void Play() { mPlaying = clip != null; mFrame = Host.sInFrame ? Host.sFrame : Host.sFrame + 1; }
+		public void Stop() { mPlaying = false; }
 	}
 
 	public sealed class ParticleSystem : Component

@@ -5,32 +5,7 @@ using Xunit;
 
 public class CarMenuTests : TestBase
 {
-	static bool On(string path) { return Host.Find(path).activeSelf; }
-	static string Text(string path) { return Host.Find(path).GetComponent<Text>().text; }
 	static string Tip() { return On("Canvas/CMTipPanel") ? Text("Canvas/CMTipPanel/Text") : null; }
-	static string Run(PlayerHost player, string line)
-	{
-		string result = player.Run(line);
-		Assert.False(result.StartsWith("error"), result);
-		return result;
-	}
-	static RCPlayerData Saved() { RCPlayerData saved = new RCPlayerData(); saved.Load(); return saved; }
-
-	[Fact]
-	public void MainShowsTheMenuAndTheFirstStartGuideStartsARace()
-	{
-		PlayerHost player = Start("Main");
-		RCPlayerData.Instance.pCurUniqueLevelID = 2;
-
-		Assert.True(On("Canvas/CMMainPanel"));
-		Assert.NotNull(Host.Find("RenderTexCamera1/Idles/4001"));
-		Assert.NotNull(Host.Find("RenderTexCamera1/Idles/14001"));
-		Assert.True(On("Canvas/CMGuidePanel/Section/Main"));
-		Run(player, "click Canvas/CMGuidePanel/Section/Main/BtnStart");
-		Assert.Equal(0, RCPlayerData.Instance.pCurUniqueLevelID);
-		Assert.IsType<GSDCar>(GameStateManager.Instance.pCurrentGS);
-		Assert.Equal("GameScreen", Application.loadedLevelName);
-	}
 
 	[Fact]
 	public void GarageBrowsesBuysUpgradesAndSwitchesTheRole()
@@ -65,9 +40,9 @@ public class CarMenuTests : TestBase
 
 		Run(player, "click " + INFO + "BtnBuy");
 		Assert.Equal(GlobalInitValue.pBTMoney - 5000, pd.GetPropNum(20004));
-		Assert.Equal(14002, Saved().pInGameCarName);
+		Assert.Equal(14002, Saved<RCPlayerData>().pInGameCarName);
 		Run(player, "click " + INFO + "BG/CarInfo/item0/BtnUp");
-		Assert.Equal(1, Saved().pCars.Find(c => c.pId == 14002).pCurSpeedLvl);
+		Assert.Equal(1, Saved<RCPlayerData>().pCars.Find(c => c.pId == 14002).pCurSpeedLvl);
 		Assert.Equal(GlobalInitValue.pBTMoney - 5200, pd.GetPropNum(20004));
 		Assert.True(On(INFO + "BG/CarInfo/item0/Effect"));
 		Run(player, "click " + P + "Content/BtnRight");
@@ -91,6 +66,12 @@ public class CarMenuTests : TestBase
 		Run(player, "click " + INFO + "BtnBuy");
 		Assert.Equal(14101, pd.pInGameCarName);
 		Assert.StartsWith("当前角色不能使用座驾", Tip());
+		Assert.Equal(4101, Saved<RCPlayerData>().pInGameModelName);
+		Run(player, "open CMRankEditorPanel");
+		Run(player, "click Canvas/CMRankEditorPanel/Content/ScrollView/Viewport/Content/item2/BtnSelect");
+		Run(player, "type Canvas/CMRankEditorPanel/InputName 小明");
+		Run(player, "click Canvas/CMRankEditorPanel/BtnSure");
+		Assert.Equal("ph_tx_03", Saved<RCPlayerData>().pRankHead);
 	}
 
 	[Fact]
@@ -109,6 +90,11 @@ public class CarMenuTests : TestBase
 		Assert.True(On(ROW + "1/BtnUse"));
 		Run(player, "click " + ROW + "0/BtnBuy");
 		Assert.Equal(0, pd.GetPropNum(30001));
+		Sdk.Channel.TestPaid = true;
+		Run(player, "click " + ROW + "0/BtnBuy");
+		Sdk.Channel.TestPaid = false;
+		Assert.Equal(1, Saved<RCPlayerData>().GetPropNum(30001));
+		Assert.Equal("1", Text(ROW + "0/Num/Text"));
 		Run(player, "click " + ROW + "2/BtnDetail");
 		Assert.True(On(ROW + "2/Detail"));
 		Assert.False(On(ROW + "1/Detail"));
@@ -150,7 +136,7 @@ public class CarMenuTests : TestBase
 		pd.AddAll(20006, 1);
 		Run(player, "click " + P + "CMUILevelInfo/CMUISelectInfo/BtnStartNormal");
 		Assert.Equal(0, pd.GetPropNum(20006));
-		Assert.Equal(1, Saved().pCurUniqueLevelID);
+		Assert.Equal(1, Saved<RCPlayerData>().pCurUniqueLevelID);
 		Assert.Equal(1, MonoSingleton<ActivityOnlineCtl>.Instance.pLevelDiffculty);
 		Assert.IsType<GSDCar>(GameStateManager.Instance.pCurrentGS);
 	}
@@ -175,7 +161,7 @@ public class CarMenuTests : TestBase
 		Assert.Equal("15", Text(BOARD + "CMUIRankInfo/Rank"));
 		Assert.True(On("Canvas/CMRankEditorPanel"));
 		Assert.False(On(E + "Content/CloseContent"));
-		Assert.Equal("ph_tx_01", Saved().pRankHead);
+		Assert.Equal("ph_tx_01", Saved<RCPlayerData>().pRankHead);
 
 		Run(player, "click " + E + "Content/ScrollView/Viewport/Content/item1/BtnSelect");
 		Assert.Equal("请先购买该角色", Tip());
@@ -185,7 +171,7 @@ public class CarMenuTests : TestBase
 		Run(player, "type " + E + "InputName 小明");
 		Run(player, "click " + E + "BtnSure");
 		Assert.False(On("Canvas/CMRankEditorPanel"));
-		Assert.Equal("小明", Saved().pRankName);
+		Assert.Equal("小明", Saved<RCPlayerData>().pRankName);
 		Assert.Equal("小明", Text(ROW + "14/Name"));
 	}
 
@@ -202,8 +188,13 @@ public class CarMenuTests : TestBase
 		Run(player, "click " + P + "Paper/Sound/BtnSound");
 		Assert.True(On(P + "Paper/Music/BtnMusic/Off"));
 		Assert.False(On(P + "Paper/Sound/BtnSound/On"));
-		Assert.DoesNotContain("audio Background1", Run(player, "screen"));
-		Assert.False(Saved().pIsMusic || Saved().pIsSound);
+		SEHAudioManager.Instance.PlayAudio("Background4", true, true, AudioType.BgMusic);
+		Assert.DoesNotContain("audio Background", Run(player, "screen"));
+		Assert.False(Saved<RCPlayerData>().pIsMusic || Saved<RCPlayerData>().pIsSound);
+		Run(player, "click " + P + "Paper/Music/BtnMusic");
+		string screen = Run(player, "screen");
+		Assert.Contains("audio Background4", screen);
+		Assert.DoesNotContain("audio Background1", screen);
 		Run(player, "click " + P + "BtnAbout");
 		Assert.Equal(SystemCaller.Instance.AboutInfo() + "\n" + SystemCaller.Instance.StateMent_Function(), Text("Canvas/CMSettingPanel/CMUIAbout/Content/Paper/Text"));
 	}
@@ -222,7 +213,7 @@ public class CarMenuTests : TestBase
 		Run(player, "click " + ROW + "3/BtnBuy");
 		Assert.True(On(ROW + "3/Had"));
 		Assert.False(On(ROW + "3/BtnBuy"));
-		Assert.Equal(GlobalInitValue.pCoin + 50, Saved().GetPropNum(20005));
+		Assert.Equal(GlobalInitValue.pCoin + 50, Saved<RCPlayerData>().GetPropNum(20005));
 		Assert.Equal((GlobalInitValue.pCoin + 50).ToString(), Text("Canvas/CMShopPanel/UICostInfo/Diamond/Text"));
 		Run(player, "click " + ROW + "4/BtnBuy");
 		Assert.Equal(GlobalInitValue.pCoin + 50, pd.GetPropNum(20005));

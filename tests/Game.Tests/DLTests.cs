@@ -8,12 +8,12 @@ public class DLTests : TestBase
 	public void AboutShowsTheChannelTextsAndCloseHidesIt()
 	{
 		PlayerHost player = Start("Main");
-		player.Run("open DLAboutUSPanel");
-		string screen = player.Run("screen");
+		Run(player, "open DLAboutUSPanel");
+		string screen = Run(player, "screen");
 		Assert.Contains("AbouInfo \"About this game\"", screen);
 		Assert.Contains("StateMents \"Statement\"", screen);
-		player.Run("click Canvas/DLAboutUSPanel/Close");
-		Assert.DoesNotContain("DLAboutUSPanel", player.Run("screen"));
+		Run(player, "click Canvas/DLAboutUSPanel/Close");
+		Assert.DoesNotContain("DLAboutUSPanel", Run(player, "screen"));
 	}
 
 	[Fact]
@@ -22,20 +22,20 @@ public class DLTests : TestBase
 		DataCenter.Instance.PlayerData.DLPropDataInfo[20013] = 12;
 		DataCenter.Instance.PlayerData.DLPropDataInfo[20009] = 4;
 		PlayerHost player = Start("Main");
-		player.Run("open DLActiviyExplicationPanel");
-		player.Run("send Canvas/DLActiviyExplicationPanel setparam 3");
-		string screen = player.Run("tree Canvas/DLActiviyExplicationPanel");
+		Run(player, "open DLActiviyExplicationPanel");
+		Run(player, "send Canvas/DLActiviyExplicationPanel setparam 3");
+		string screen = Run(player, "tree Canvas/DLActiviyExplicationPanel");
 		Assert.Contains("ContextTxt \"" + ConfigDataT<DLActivityData>.dataMap[3].explanation + "\"", screen);
 		Assert.Contains("ContextTxtEx1 \"已搜集话费：12/30元\"", screen);
 		Assert.Contains("ContextTxtEx2 \"已搜集图腾：4/30个\"", screen);
-		player.Run("send Canvas/DLActiviyExplicationPanel setparam 2");
-		Assert.Contains("ContextTxtEx2 \"\"", player.Run("tree Canvas/DLActiviyExplicationPanel"));
-		player.Run("send Canvas/DLActiviyExplicationPanel setparam 1");
-		screen = player.Run("tree Canvas/DLActiviyExplicationPanel");
+		Run(player, "send Canvas/DLActiviyExplicationPanel setparam 2");
+		Assert.Contains("ContextTxtEx2 \"\"", Run(player, "tree Canvas/DLActiviyExplicationPanel"));
+		Run(player, "send Canvas/DLActiviyExplicationPanel setparam 1");
+		screen = Run(player, "tree Canvas/DLActiviyExplicationPanel");
 		Assert.Contains("ContextTxt \"" + ConfigDataT<DLActivityData>.dataMap[1].explanation + "\"", screen);
 		Assert.Contains("ContextTxtEx1 \"\"", screen);
-		player.Run("click Canvas/DLActiviyExplicationPanel/SureBtn");
-		Assert.False(Host.Find("Canvas/DLActiviyExplicationPanel").activeSelf);
+		Run(player, "click Canvas/DLActiviyExplicationPanel/SureBtn");
+		Assert.False(On("Canvas/DLActiviyExplicationPanel"));
 	}
 
 	[Fact]

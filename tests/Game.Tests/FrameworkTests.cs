@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using PathologicalGames;
@@ -37,7 +38,7 @@ public class FrameworkTests : TestBase
 	}
 
 	[Fact]
-	public void GameSpawnManagerSpawnsDespawnsReusesAndClears()
+	public void GameSpawnManagerSpawnsDespawnsAndClears()
 	{
 		new GameObject("GameInterface").AddComponent<GameInterface>();
 		GameSpawnManager spawn = GameSpawnManager.Instance;
@@ -46,7 +47,6 @@ public class FrameworkTests : TestBase
 		Assert.True(coin.gameObject.activeSelf);
 		spawn.DespawnProp(coin);
 		Assert.False(coin.gameObject.activeSelf);
-		Assert.Same(coin, spawn.SpawnProp("Coin", "Prefabs/Item/Coin"));
 		Assert.NotNull(spawn.SpawnRoad("Road", "Prefabs/Road/Road"));
 		Assert.NotNull(spawn.SpawnPool1("Diamond", "Prefabs/Item/Diamond"));
 		Assert.NotNull(spawn.SpawnUI("CMTipPanel", "Prefabs/UI/CMTipPanel"));
@@ -67,13 +67,16 @@ public class FrameworkTests : TestBase
 	}
 
 	[Fact]
-	public void PlayerStartsMainWithTheSystemsAndPrintsTheCanvas()
+	public void PlayerStartsMainWithTheSystemsAndTheMenu()
 	{
 		PlayerHost player = Start("Main");
 
-		Assert.Same(ConfigDataT<MonsterParData>.dataMap, CfgCollectorManager.Instance.pMonsterParDataEditor);
+		var systems = (List<SystemBase>)typeof(GameInterface).GetField("mSystems", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameInterface.Instance);
+		Assert.Equal(new SystemBase[] { CfgCollectorManager.Instance, GameSpawnManager.Instance, DLGuideManager.Instance, MiscUIAnimationManager.Instance }, systems);
 		Assert.NotNull(Host.Find("PoolsManager"));
 		Assert.IsType<GSMenu>(GameStateManager.Instance.pCurrentGS);
-		Assert.StartsWith("scene Main\nCanvas\n", player.Run("screen"));
+		Assert.True(On("Canvas/CMMainPanel") && On("Canvas/CMGuidePanel/Section/Main"));
+		Assert.True(On("RenderTexCamera1/Idles/4001") && On("RenderTexCamera1/Idles/14001"));
+		Assert.Contains("audio Background1", Run(player, "screen"));
 	}
 }

@@ -5,16 +5,7 @@ using Xunit;
 
 public class MoveBallTests : TestBase
 {
-	static bool On(string path) { return Host.Find(path) != null && Host.Find(path).activeInHierarchy; }
-	static string Text(string path) { return Host.Find(path).GetComponent<Text>().text; }
 	static MoveBallPlayer Ball { get { return MoveBallManage.Instance.pMoveBallPlayer; } }
-	static MBPlayerData Saved() { MBPlayerData saved = new MBPlayerData(); saved.Load(); return saved; }
-	static string Run(PlayerHost player, string line)
-	{
-		string result = player.Run(line);
-		Assert.False(result.StartsWith("error"), result);
-		return result;
-	}
 	PlayerHost Running()
 	{
 		PlayerHost player = Start("Empty");
@@ -61,9 +52,8 @@ public class MoveBallTests : TestBase
 	public void BoostBoxesSpeedTheBallUpForThreeSeconds()
 	{
 		PlayerHost player = Running();
-		Run(player, "wait 2");
+		Assert.True(Heard(player, 2, "speed up"));
 		Assert.InRange(Speed(player), 64f, 66f);
-		Assert.Contains("audio speed up", Run(player, "screen"));
 		Run(player, "wait 2.5");
 		Assert.InRange(Speed(player), 42.5f, 43.5f);
 	}
@@ -73,12 +63,11 @@ public class MoveBallTests : TestBase
 	{
 		PlayerHost player = Running();
 		Run(player, "axis Horizontal 1");
-		Run(player, "wait 2.6");
+		Assert.True(Heard(player, 2.6f, "death"));
 
 		Assert.True(Ball.pIsDie);
 		Assert.False(On("MoveBall(Clone)/Model"));
 		Assert.True(On("MoveBall(Clone)/DieEff"));
-		Assert.Contains("audio death", Run(player, "screen"));
 		Assert.False(On("Canvas/MBRevivePanel"));
 		Run(player, "wait 1");
 		Assert.Equal("当期关卡：1", Text("Canvas/MBRevivePanel/TextLevelNum"));
@@ -95,12 +84,11 @@ public class MoveBallTests : TestBase
 	}
 
 	[Fact]
-	public void AtTheFinishTheBallStopsFirstAndNextSavesTheNextLevel()
+	public void ARunSavedSilentStopsAtTheFinishAndNextSavesTheNextLevel()
 	{
-		MBPlayerData.Instance.pLevelID = 4;
-		MBPlayerData.Instance.Save();
+		new MBPlayerData { pLevelID = 4, pMusic = 0, pSound = 0 }.Save();
 		PlayerHost player = Running();
-		Run(player, "wait 12");
+		Assert.False(Heard(player, 12, ""));
 
 		Assert.False(On("Canvas/MBGamePanel"));
 		Assert.Equal("1名", Text("Canvas/MBEndPanel/TextRank"));
@@ -113,7 +101,7 @@ public class MoveBallTests : TestBase
 
 		Run(player, "click Canvas/MBEndPanel/BtnNext");
 		Run(player, "wait 0.1");
-		Assert.Equal(5, Saved().pLevelID);
+		Assert.Equal(5, Saved<MBPlayerData>().pLevelID);
 		Assert.True(On("Canvas/MBStartPanel"));
 		Assert.Equal(44, Ball.GetMoveSpeed());
 	}
@@ -121,7 +109,9 @@ public class MoveBallTests : TestBase
 	[Fact]
 	public void PauseFreezesTimeAndItsSwitchesSaveAtOnce()
 	{
+		RCPlayerData.Instance.pIsMusic = RCPlayerData.Instance.pIsSound = false;
 		PlayerHost player = Running();
+		Assert.Contains("audio background4", Run(player, "screen"));
 		Run(player, "click Canvas/MBGamePanel/BtnPause");
 		float dis = Ball.pCurDis;
 		Run(player, "wait 0.5");
@@ -134,11 +124,11 @@ public class MoveBallTests : TestBase
 		Assert.True(On("Canvas/MBPausePanel/BtnMusic/ImageClose") && !On("Canvas/MBPausePanel/BtnMusic/ImageOpen"));
 		Assert.True(On("Canvas/MBPausePanel/BtnVibrate/ImageClose") && On("Canvas/MBPausePanel/BtnSound/ImageClose"));
 		Assert.DoesNotContain("background4", Run(player, "screen"));
-		MBPlayerData saved = Saved();
+		MBPlayerData saved = Saved<MBPlayerData>();
 		Assert.Equal(new[] { 0, 0, 0 }, new[] { saved.pVibrate, saved.pMusic, saved.pSound });
 		Run(player, "click Canvas/MBPausePanel/BtnMusic");
 		Assert.Contains("audio background4", Run(player, "screen"));
-		Assert.Equal(1, Saved().pMusic);
+		Assert.Equal(1, Saved<MBPlayerData>().pMusic);
 
 		Run(player, "click Canvas/MBPausePanel/BtnClose");
 		Run(player, "wait 0.5");
@@ -164,7 +154,7 @@ public class MoveBallTests : TestBase
 		MBPlayerData.Instance.pVibrate = 0;
 		MBPlayerData.Instance.Save();
 		Assert.DoesNotContain("pLevelID", File.ReadAllText(file));
-		MBPlayerData saved = Saved();
+		MBPlayerData saved = Saved<MBPlayerData>();
 		Assert.Equal(3, saved.pLevelID);
 		Assert.Equal(0, saved.pVibrate);
 		Assert.Equal(1, saved.pMusic);

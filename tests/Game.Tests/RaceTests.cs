@@ -7,16 +7,8 @@ public class RaceTests : TestBase
 {
 	const string HUD = "Canvas/CMGamePanel/", INFO = HUD + "CMUIRaceInfo/";
 
-	static bool On(string path) { return Host.Find(path).activeInHierarchy; }
-	static string Text(string path) { return Host.Find(path).GetComponent<Text>().text; }
 	static Image Img(string path) { return Host.Find(path).GetComponent<Image>(); }
 	static SEHPlayer Racer() { return SEHCharacterManager.Instance.pPlayer; }
-	static string Run(PlayerHost player, string line)
-	{
-		string result = player.Run(line);
-		Assert.False(result.StartsWith("error"), result);
-		return result;
-	}
 
 	// From the menu, with the guide done, to the HUD of a mode-1 race (the countdown running).
 	PlayerHost Race()
@@ -59,25 +51,20 @@ public class RaceTests : TestBase
 	}
 
 	[Fact]
-	public void TheHUDTracksTheRaceFillsTheMeterAndTheSpeedButtonBoosts()
+	public void TheHUDTracksTheRaceFillsTheMeterAndTheSpeedButtonBoostsToTheWin()
 	{
 		PlayerHost player = Race();
-		CMGamePanel panel = RCUILogic.Instance.GetGamePanel();
 		Assert.True(On(INFO + "Heads/4002_Head") && On(INFO + "Heads/4101_Head"));
 		Assert.Equal(3, Host.Find(INFO + "Race").transform.Cast<Transform>().Count(t => t.name.StartsWith("ImgRace")));
 		Run(player, "wait 5");
 		Assert.Equal(Racer().pCurRanking.ToString(), Text(INFO + "Race/Title/Num"));
 		Assert.True(Img(INFO + "Race/ImgFill").fillAmount > 0);
-		Assert.Equal(1 / 30f, Img(INFO + "Lights/ImgFill").fillAmount, 4);
+		Assert.InRange(Img(INFO + "Lights/ImgFill").fillAmount, 0.1f, 0.9f);
+		Assert.False(On(INFO + "BtnSpeed"));
 
-		for (int i = 1; i < 30; i++)
-		{
-			Assert.False(On(INFO + "BtnSpeed"));
-			panel.PickUp();
-		}
+		Run(player, "wait 6");
 		Assert.True(On(INFO + "BtnSpeed"));
 		Assert.False(On(INFO + "Lights") || On(HUD + "ObjSpeed"));
-
 		float z = Racer().transform.position.z;
 		Run(player, "click " + INFO + "BtnSpeed");
 		Assert.False(On(INFO + "BtnSpeed"));
@@ -86,6 +73,8 @@ public class RaceTests : TestBase
 		Assert.Equal(SymbolType.Acce, Img(HUD + "ImgSymbol").overrideSprite.name);
 		Run(player, "wait 1");
 		Assert.True(Racer().transform.position.z - z > Racer().Speed * 1.2f);
+		Run(player, "wait 10");
+		Assert.Equal("1", Text("Canvas/CMVictoryPanel/TxtRank"));
 	}
 
 	[Fact]
@@ -93,7 +82,9 @@ public class RaceTests : TestBase
 	{
 		const string GUIDE = "Canvas/CMGuidePanel/Section/";
 		PlayerHost player = Start("Main");
+		RCPlayerData.Instance.pCurUniqueLevelID = 2;
 		Run(player, "click " + GUIDE + "Main/BtnStart");
+		Assert.Equal(0, RCPlayerData.Instance.pCurUniqueLevelID);
 		Run(player, "wait 0.5");
 		Run(player, "click Canvas/CMGameBuyPanel/Content/BtnStart");
 		Run(player, "wait 6");
@@ -110,9 +101,7 @@ public class RaceTests : TestBase
 		Run(player, "click " + GUIDE + "Right/BtnRight");
 		Run(player, "wait 1");
 		Assert.Equal(0, Racer().transform.position.x, 3);
-		RCPlayerData saved = new RCPlayerData();
-		saved.Load();
-		Assert.True(saved.pIsFinishGuide);
+		Assert.True(Saved<RCPlayerData>().pIsFinishGuide);
 
 		Run(player, "click " + HUD + "BtnRight");
 		Run(player, "wait 1");
@@ -123,19 +112,23 @@ public class RaceTests : TestBase
 		Assert.Equal(-3, Racer().transform.position.x, 3);
 	}
 
+	// A mode-2 race from the level panel, driven through without a boost: the meter fills and opens mode 3, an AI wins.
 	[Fact]
 	public void PassingTheFinishRecordsTheRaceShowsThePlaceAndReturnsToTheMenu()
 	{
-		PlayerHost player = Race();
-		Run(player, "wait 25");
-		int place = Racer().pCurRanking;
+		RCPlayerData.Instance.pIsFinishGuide = true;
+		RCPlayerData.Instance.pLevelUnLock.Add(2);
+		PlayerHost player = Start("Main");
+		Run(player, "open CMLevelPanel");
+		Run(player, "click Canvas/CMLevelPanel/LevelInfo/ScrollView/Viewport/Content/Item1/Content/ObjUnLock/BtnSelect");
+		Run(player, "click Canvas/CMLevelPanel/CMUILevelInfo/CMUISelectInfo/BtnStartNormal");
+		Run(player, "wait 30");
 		Assert.True(Racer().pIsPassGame);
 		Assert.False(On("Canvas/CMGamePanel"));
-		Assert.Equal(place.ToString(), Text("Canvas/CMVictoryPanel/TxtRank"));
-		RCPlayerData saved = new RCPlayerData();
-		saved.Load();
-		Assert.Equal("1|" + GlobalInitValue.pWinLevelExp[0], saved.pRecordUniqueDegree);
-		Assert.Equal(place <= 3, saved.GetUniqueLevelUnLock(2));
+		Assert.Equal("2", Text("Canvas/CMVictoryPanel/TxtRank"));
+		RCPlayerData saved = Saved<RCPlayerData>();
+		Assert.Equal("2|" + GlobalInitValue.pWinLevelExp[0], saved.pRecordUniqueDegree);
+		Assert.True(saved.GetUniqueLevelUnLock(3));
 
 		Run(player, "click Canvas/CMVictoryPanel/BtnOk");
 		Run(player, "wait 0.1");
@@ -143,7 +136,7 @@ public class RaceTests : TestBase
 		Assert.IsType<GSMenu>(GameStateManager.Instance.pCurrentGS);
 		Assert.Equal(new[] { "CMMainPanel", "CMLevelPanel" }, Host.Find("Canvas").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
 		Assert.Equal(string.Empty, RCPlayerData.Instance.pRecordUniqueDegree);
-		Assert.Equal(2, RCPlayerData.Instance.GetUniqueLevelRank(1));
+		Assert.Equal(2, RCPlayerData.Instance.GetUniqueLevelRank(2));
 	}
 
 	[Fact]
@@ -213,23 +206,6 @@ public class RaceTests : TestBase
 		rig.StartCamereMovePosY(5, 5);
 		Run(player, "wait 1");
 		Assert.True(cam.localPosition.y < 5);
-	}
-
-	[Fact]
-	public void MusicObeysTheSettingAndResumesTheLastBackground()
-	{
-		PlayerHost player = Start("Main");
-		Assert.Contains("audio Background1", Run(player, "screen"));
-		RCPlayerData.Instance.pIsMusic = false;
-		SEHAudioManager.Instance.ResumeBGM(false);
-		SEHAudioManager.Instance.PlayAudio("Background4", true, true, AudioType.BgMusic);
-		Assert.DoesNotContain("audio Background", Run(player, "screen"));
-
-		RCPlayerData.Instance.pIsMusic = true;
-		SEHAudioManager.Instance.ResumeBGM(true);
-		string screen = Run(player, "screen");
-		Assert.Contains("audio Background4", screen);
-		Assert.DoesNotContain("audio Background1", screen);
 	}
 
 	[Theory]

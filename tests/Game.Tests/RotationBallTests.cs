@@ -6,21 +6,7 @@ using Xunit;
 public class RotationBallTests : TestBase
 {
 	const string G = "Canvas/RBGamePanel/", R = "Canvas/RBRevivePanel/", F = "Canvas/RBFailurePanel/", S = "Canvas/RBSettingPanel/";
-	static bool On(string path) { return Host.Find(path) != null && Host.Find(path).activeInHierarchy; }
-	static string Text(string path) { return Host.Find(path).GetComponent<Text>().text; }
 	static Vector3 BallAt() { return Host.Find("RotationBall(Clone)").transform.position; }
-	static RBPlayerData Saved() { RBPlayerData saved = new RBPlayerData(); saved.Load(); return saved; }
-	static string Run(PlayerHost player, string line)
-	{
-		string result = player.Run(line);
-		Assert.False(result.StartsWith("error"), result);
-		return result;
-	}
-	static void Frames(float seconds)
-	{
-		for (int i = 0; i < (int)System.Math.Round(seconds / 0.02f); i++)
-			Host.Frame(0.02f);
-	}
 	// Started, run into the obstacle at z 100 (the counter takes 3 s, the ball runs 10 a second).
 	PlayerHost Dead()
 	{
@@ -51,7 +37,7 @@ public class RotationBallTests : TestBase
 		Assert.InRange(BallAt().z, 9, 11);
 		Run(player, "wait 3");
 		Assert.Equal("1", Text(G + "Diamond/Txt"));
-		Assert.Equal(1, Saved().pDiamond);
+		Assert.Equal(1, Saved<RBPlayerData>().pDiamond);
 	}
 
 	[Fact]
@@ -71,7 +57,7 @@ public class RotationBallTests : TestBase
 		Run(player, "wait 9");
 		Assert.True(On(R + "BtnRevive") && !On(R + "BtnRevive2"));
 		Run(player, "click " + R + "BtnRevive");
-		Assert.Equal(1, Saved().pDiamond);
+		Assert.Equal(1, Saved<RBPlayerData>().pDiamond);
 		Run(player, "wait 18.5");
 		Assert.True(On(R + "BtnRevive"));
 		Vector3 dead = BallAt();
@@ -92,7 +78,7 @@ public class RotationBallTests : TestBase
 		GameObject marker = new GameObject("SceneMarker");
 		Run(player, "click " + F + "BtnBack");
 		Run(player, "wait 0.1");
-		Assert.Equal(98, Saved().HistoryScore);
+		Assert.Equal(98, Saved<RBPlayerData>().HistoryScore);
 		Assert.True(marker == null);
 		Assert.Equal("RotationEmpty", Application.loadedLevelName);
 		Assert.True(On(G + "BtnStart") && !On("Canvas/RBBlackPanel") && !On("Canvas/RBFailurePanel"));
@@ -104,7 +90,7 @@ public class RotationBallTests : TestBase
 		Assert.Equal("历史最高分:50", Text(F + "HistoryScore"));
 		GameObject ball = Host.Find("RotationBall(Clone)");
 		Run(player, "click " + F + "BtnReplay");
-		Assert.Equal(98, Saved().HistoryScore);
+		Assert.Equal(98, Saved<RBPlayerData>().HistoryScore);
 		Assert.True(ball == null);
 		Assert.Equal(new Vector3(3, 1, 0), BallAt());
 		Assert.True(On(G + "BtnStart") && !On("Canvas/RBFailurePanel"));
@@ -114,24 +100,27 @@ public class RotationBallTests : TestBase
 	[Fact]
 	public void SettingsToggleAndSaveMusicAndSound()
 	{
+		RCPlayerData.Instance.pIsMusic = false;
 		PlayerHost player = Start("RotationEmpty");
 		Run(player, "open RBSettingPanel");
 		Run(player, "click " + S + "Ctl/Music");
 		Assert.True(On(S + "Ctl/Music/ImageClose") && !On(S + "Ctl/Music/ImageOpen"));
-		Assert.Equal(0, Saved().pMusic);
+		Assert.Equal(0, Saved<RBPlayerData>().pMusic);
 		Assert.DoesNotContain("audio bgm", Run(player, "screen"));
 		Run(player, "click " + S + "Ctl/Music");
 		Assert.Contains("audio bgm_main", Run(player, "screen"));
-		Assert.Equal(1, Saved().pMusic);
+		Assert.Equal(1, Saved<RBPlayerData>().pMusic);
 		Run(player, "click " + S + "Ctl/Audio");
 		Assert.True(On(S + "Ctl/Audio/ImageClose") && !On(S + "Ctl/Audio/ImageOpen"));
-		Assert.Equal(0, Saved().pSound);
+		Assert.Equal(0, Saved<RBPlayerData>().pSound);
 
 		Run(player, "click " + S + "BtnClose");
 		Assert.False(On("Canvas/RBSettingPanel"));
 		Run(player, "open RBSettingPanel");
 		Run(player, "click " + S + "BtnSure");
 		Assert.False(On("Canvas/RBSettingPanel"));
+		Run(player, "click " + G + "BtnStart");
+		Assert.DoesNotContain("audio Count_down", Run(player, "screen"));
 	}
 
 	[Fact]
@@ -150,13 +139,13 @@ public class RotationBallTests : TestBase
 		Material ball = role.Find("Ball").GetComponent<MeshRenderer>().sharedMaterial;
 		float hue = RBPlayerDataGameData.Instance.Hue;
 		Assert.Equal(Color.HSVToRGB(hue / 360, 0.73f, 1), ball.GetColor("_Color"));
-		Frames(0.6f);
+		Frames(30);
 		Assert.Equal((hue + 1) % 360, RBPlayerDataGameData.Instance.Hue);
 		Assert.Equal(ball.GetColor("_Color"), role.Find("Road").GetComponent<MeshRenderer>().sharedMaterial.GetColor("_Color"));
 		Assert.NotEqual(Quaternion.identity, role.Find("Ball").localRotation);
 
 		unit.ReleaseSource();
-		Frames(0.02f);
+		Frames(1);
 		Assert.True(unit.pRenderTexObj.pCamera == null);
 	}
 
@@ -174,7 +163,7 @@ public class RotationBallTests : TestBase
 		RotationPathState state = ball.GetComponent<RotationPathState>();
 		state.Ready(points, quas);
 		state.Run();
-		Frames(5.3f);
+		Frames(265);
 
 		Assert.InRange(ball.position.x, 2.5f, 3.5f);
 		Assert.InRange(Vector3.Dot(ball.rotation * Vector3.forward, Vector3.right), 0.99f, 1.01f);
@@ -184,14 +173,14 @@ public class RotationBallTests : TestBase
 		float score = RBPlayerDataGameData.Instance.Score, back = float.MaxValue;
 		for (int i = 0; i < 75; i++)
 		{
-			Frames(0.02f);
+			Frames(1);
 			back = Mathf.Min(back, ball.position.z);
 		}
 		Assert.InRange(back, 43.8f, 44.2f);
 		Assert.InRange(ball.position.z, 49, 50);
 		Assert.True(RBPlayerDataGameData.Instance.Score > score);
 
-		Frames(1);
+		Frames(50);
 		Assert.InRange((ball.position - points[0]).magnitude, 0, 3);
 	}
 }

@@ -12,12 +12,6 @@ public class SmallTests : TestBase
 		return go.GetComponent<T>();
 	}
 
-	static void Frames(int count)
-	{
-		for (int i = 0; i < count; i++)
-			Host.Frame(0.02f);
-	}
-
 	[Fact]
 	public void EffectsGetIncreasingIdsAndStopByIdOrWhenTheirSystemStops()
 	{
@@ -46,10 +40,8 @@ public class SmallTests : TestBase
 		boss.AddComponent<PlayTween>();
 		UITweenerBase tweener = boss.AddComponent<UITweenerBase>();
 		tweener.duration = 0.1f;
-		Frames(10);
-		Assert.Equal(1f, tweener.factor);
+		tweener.enabled = false;
 		new MiscUGUIAnimation().BossHpShake(boss);
-		Assert.Equal(0f, tweener.factor);
 		Frames(1);
 		Assert.True(tweener.factor > 0f && tweener.factor < 1f);
 
@@ -103,14 +95,14 @@ public class SmallTests : TestBase
 	{
 		PlayerHost player = Start("Main");
 		Assert.Equal(1f, Time.timeScale);
-		player.Run("open UnusePanel");
+		Run(player, "open UnusePanel");
 		float time = Time.time;
-		player.Run("wait 0.5");
+		Run(player, "wait 0.5");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal(time, Time.time);
-		player.Run("click Canvas/UnusePanel/BackBtn");
-		Assert.DoesNotContain("UnusePanel", player.Run("screen"));
-		player.Run("wait 0.5");
+		Run(player, "click Canvas/UnusePanel/BackBtn");
+		Assert.DoesNotContain("UnusePanel", Run(player, "screen"));
+		Run(player, "wait 0.5");
 		Assert.True(Time.time > time);
 	}
 

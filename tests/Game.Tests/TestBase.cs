@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -15,6 +16,7 @@ public abstract class TestBase
 	protected TestBase()
 	{
 		Host.Reset();
+		Sdk.Channel.TestPaid = false;
 		foreach (Type type in GameTypes)
 		{
 			if (type.ContainsGenericParameters)
@@ -51,4 +53,34 @@ public abstract class TestBase
 	{
 		return new PlayerHost(scene);
 	}
+
+	protected static void Frames(int count)
+	{
+		for (int i = 0; i < count; i++)
+			Host.Frame(0.02f);
+	}
+
+	// A player command that must not fail.
+	protected static string Run(PlayerHost player, string line)
+	{
+		string result = player.Run(line);
+		Assert.False(result.StartsWith("error"), result);
+		return result;
+	}
+
+	// Runs the seconds given frame by frame; says whether the sound played in one of those frames.
+	protected static bool Heard(PlayerHost player, float seconds, string sound)
+	{
+		bool heard = false;
+		for (int i = (int)Math.Round(seconds / 0.02f); i > 0; i--)
+		{
+			Run(player, "wait 0.02");
+			heard |= Run(player, "screen").Contains("audio " + sound);
+		}
+		return heard;
+	}
+
+	protected static bool On(string path) { GameObject go = Host.Find(path); return go != null && go.activeInHierarchy; }
+	protected static string Text(string path) { return Host.Find(path).GetComponent<Text>().text; }
+	protected static T Saved<T>() where T : LocalDataBase<T>, new() { T saved = new T(); saved.Load(); return saved; }
 }

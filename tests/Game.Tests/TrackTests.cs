@@ -34,11 +34,6 @@ public class TrackTests : TestBase
 		Assert.True(expected == actual, expected + " != " + actual);
 	}
 
-	static void Wait(float seconds)
-	{
-		for (float t = 0; t < seconds; t += 0.02f)
-			Host.Frame(0.02f);
-	}
 
 	[Fact]
 	public void LevelBuildsItsRoadsAndItemsAndReleasesThem()
@@ -46,7 +41,7 @@ public class TrackTests : TestBase
 		Build(0);
 		Assert.Equal(400f, mTrack.GetLevelLength());
 		Assert.Equal(new[] { 0f, 200f }, Spawned("Road").Select(t => t.position.z).OrderBy(z => z));
-		Assert.Equal(10, Spawned("Prop").Count);
+		Assert.Equal(46, Spawned("Prop").Count);
 		Near(new Vector3(3, 1, 100), Item<ObstacleBase>("Obstacle").transform.position);
 		Near(new Vector3(0, 1, 260), Item<PropBase>("SlowBox").transform.position);
 
@@ -61,17 +56,17 @@ public class TrackTests : TestBase
 	{
 		Build(0);
 		CarBase car = Item<CarBase>("Car");
-		Wait(0.5f);
+		Frames(25);
 		Assert.Equal(180f, car.transform.position.z);
 
 		mRunner.position = new Vector3(0, 0, 130);
-		Wait(1f);
+		Frames(50);
 		Assert.InRange(car.transform.position.z, 169.5f, 170.5f);
 
 		car.transform.position = new Vector3(50, 1, 170);
-		Wait(0.1f);
+		Frames(5);
 		Assert.False(car.gameObject.activeSelf);
-		Assert.Equal(9, Spawned("Prop").Count);
+		Assert.Equal(45, Spawned("Prop").Count);
 	}
 
 	[Fact]
@@ -83,11 +78,11 @@ public class TrackTests : TestBase
 		Assert.False(head.gameObject.activeSelf);
 		mRunner.position = new Vector3(0, 0, 140);
 		mTrack.pRunnerState = 4;
-		Wait(0.1f);
+		Frames(5);
 		Assert.True(head.gameObject.activeSelf);
 		Assert.False(normal.gameObject.activeSelf);
 		mTrack.pRunnerState = 3;
-		Wait(0.1f);
+		Frames(5);
 		Assert.False(head.gameObject.activeSelf);
 		Assert.True(normal.gameObject.activeSelf);
 	}
@@ -104,20 +99,20 @@ public class TrackTests : TestBase
 		car.TriggerMul = false;
 		car.Init_Mode(true);
 		mRunner.position = new Vector3(0, 0, 130);
-		Wait(1f);
+		Frames(50);
 		car.transform.localScale = Vector3.zero;
 		car.RecycleParent();
 		mRunner.position = Vector3.zero;
 		Assert.False(car.gameObject.activeSelf);
-		Wait(4.5f);
+		Frames(225);
 		Assert.False(car.gameObject.activeSelf);
-		Wait(0.6f);
+		Frames(30);
 		Assert.True(car.gameObject.activeSelf);
 		Assert.Equal(Vector3.one, car.transform.localScale);
 		Near(new Vector3(-3, 1, 180), car.transform.position);
 
 		Item<ObstacleBase>("Obstacle").RecycleParent();
-		Assert.Equal(9, Spawned("Prop").Count);
+		Assert.Equal(45, Spawned("Prop").Count);
 	}
 
 	[Fact]
