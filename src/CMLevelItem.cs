@@ -239,14 +239,15 @@ public class CMLevelItem : UIElement
     /// <summary>
     /// Starts the rank-gain animation. The selected fill drops back to the pre-gain amount (current
     /// exp minus exp) and eases up toward mImgUpFill. Example: needExp 100, stored exp 70 and a
-    /// gain of 30 give a start of 0.4 and a target of 0.7. Both ratios use lastRank's requirement.
+    /// gain of 30 give a start of 0.4 and a target of 0.7. Both ratios use lastRank's requirement;
+    /// after a rank-up the stored exp counts on top of it, so the old bar fills to the end.
     /// </summary>
     public void DisplayUpEft(int exp, int lastRank, int newRank)
     {
         int needExp = GlobalInitValue.pLevelRankNeedExp[lastRank - 1];
 
         mIsPlus = true;
-        mTargetVal = pd.GetUniqueLevelExp(mId);
+        mTargetVal = pd.GetUniqueLevelExp(mId) + (newRank > lastRank ? needExp : 0);
 
         mImgFillSelect.image.fillAmount = (mTargetVal - exp) * 1.0f / needExp;
 

@@ -15,14 +15,18 @@ public class CameraMohu : MonoBehaviour {
 	}
 	
 	void OnRenderImage(RenderTexture src, RenderTexture dest) {
-		// A sample distance of zero skips the blur and also skips the Blit, so nothing is written
-		// to dest this frame.
+		// A sample distance of zero skips the blur and copies the frame unchanged.
 		if (_fSampleDist == 0)
 		{
+			Graphics.Blit(src, dest);
 			return;
 		}
 		blurMat.SetFloat("_fSampleDist", _fSampleDist);
 		blurMat.SetFloat("_fSampleStrength", _fSampleStrength);
 		Graphics.Blit(src, dest, blurMat);
+	}
+
+	void OnDestroy () {
+		Destroy(blurMat);
 	}
 }

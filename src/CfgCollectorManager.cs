@@ -198,6 +198,20 @@ public class CfgCollectorManager : SystemBase {
 		// Both rotation tables derive from RotationIDDataEditor and must follow its load.
 		RotationIDListEditor = GameEditorData.LoadJson_RotationIDV3(RotationIDDataEditor);
 		RotationIDQuaListEditor = GameEditorData.LoadJson_RotationIDNormalV3(RotationIDDataEditor);
+
+		// The config readers, loaded by LoadCfg and destroyed by ClearCfg.
+		AddCfg(mRoadCfgReader = new RoadCfgReader());
+		AddCfg(mItemCfgReader = new ItemCfgReader());
+		AddCfg(mMaterialCfgReader = new MaterialCfgReader());
+		AddCfg(mEnvironmentBackgroundCfgReader = new EnvironmentBackgroundCfgReader());
+		AddCfg(mSceneryCfgReader = new SceneryCfgReader());
+		AddCfg(mBossLogicTauntCfgReader = new BossLogicTauntCfgReader());
+		AddCfg(mBossLogicStandCfgReader = new BossLogicStandCfgReader());
+		AddCfg(mBossLogicAttackCfgReader = new BossLogicAttackCfgReader());
+		AddCfg(mBossLogicDeadCfgReader = new BossLogicDeadCfgReader());
+		AddCfg(mBossLogicEnterCfgReader = new BossLogicEnterCfgReader());
+		AddCfg(mOnlineCtlCfgReader = new OnlineCtlCfgReader());
+		AddCfg(mLoadingTipsCfgReader = new LoadingTipsCfgReader());
 	}
 
 	public void InitSkyMapData()

@@ -131,6 +131,7 @@ public class ItemBase : BaseBase {
 				
 				transform.gameObject.SetActive(true);
 				PropStartTrigger = true;
+				BeginMoveFlag = false;
 			}
 		}
 	}

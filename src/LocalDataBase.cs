@@ -53,12 +53,6 @@ public class LocalDataBase<T> where T : LocalDataBase<T>
     {
         string _path = System.IO.Path.Combine(savePath, name + ".json");
         FileInfo fileInfo = new FileInfo(_path);
-        if (fileInfo.Exists)
-        {
-            // The old file is deleted before encryption, so if anything below throws, the previous
-            // save is lost and only a log line remains.
-            fileInfo.Delete();
-        }
 
         try
         {
@@ -78,7 +72,11 @@ public class LocalDataBase<T> where T : LocalDataBase<T>
             //把加密后的数组转成字符  
             byte[] encBytes1 = Encoding.UTF8.GetBytes(Convert.ToBase64String(encBytes, 0, encBytes.Length));
             // The stored text is Base64 of the AES output, which is why Load reads it as a string
-            // before decoding.
+            // before decoding. The old file is deleted only once the new text is ready.
+            if (fileInfo.Exists)
+            {
+                fileInfo.Delete();
+            }
             Stream st = fileInfo.Create();
             st.Write(encBytes1, 0, encBytes1.Length);
             st.Close();
@@ -100,8 +98,8 @@ public class LocalDataBase<T> where T : LocalDataBase<T>
         if (fileInfo.Exists)
         {
             string json = "";
-            // An empty or non-Base64 file makes FromBase64String throw, and a wrong key or padding
-            // makes TransformFinalBlock throw; nothing here catches either.
+            // An empty or damaged file (not Base64, or a wrong key or padding) loads as an empty
+            // save.
             Stream fs = fileInfo.Open(FileMode.Open);
             fs.Position = 0;
             StreamReader streamR = new StreamReader(fs);
@@ -116,12 +114,20 @@ public class LocalDataBase<T> where T : LocalDataBase<T>
             rijndaelManaged.Padding = PaddingMode.PKCS7;
             //解密流 
             ICryptoTransform decryptor = rijndaelManaged.CreateDecryptor();
-            //把base64的字符串转为数组  
-            byte[] encBytes = System.Convert.FromBase64String(json);
-            //解密数据  
-            byte[] bytes = decryptor.TransformFinalBlock(encBytes, 0, encBytes.Length);
-            //把数组转成字符串  
-            json = Encoding.UTF8.GetString(bytes);
+            try
+            {
+                //把base64的字符串转为数组  
+                byte[] encBytes = System.Convert.FromBase64String(json);
+                //解密数据  
+                byte[] bytes = decryptor.TransformFinalBlock(encBytes, 0, encBytes.Length);
+                //把数组转成字符串  
+                json = Encoding.UTF8.GetString(bytes);
+            }
+            catch (Exception ex)
+            {
+                Debug.Log(ex.Message);
+                json = "";
+            }
             fs.Dispose();
 
             // An empty plaintext becomes "{}", so every field takes the default from a new T.

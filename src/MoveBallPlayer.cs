@@ -152,7 +152,7 @@ public class MoveBallPlayer : MonoBehaviour {
 
 		if (!m_bIsDie) {
 			MoveLogic ();
-			MoveBallCamera.Instance.ActiveSpeedLine (true);
+			MoveBallCamera.Instance.ActiveSpeedLine (!m_bIsPassGame);
 		}
 		else{
 			MoveBallCamera.Instance.ActiveSpeedLine (false);
@@ -281,10 +281,10 @@ public class MoveBallPlayer : MonoBehaviour {
 		if(m_bIsAcc)
 		{
 			// Each pad restarts the boost at three seconds rather than adding to the remaining
-			// time; the sound plays on both enable and disable.
+			// time; the sound plays only when the boost starts.
 			m_fAccTime = 3;
+			ZALTARIOAudioManager.Instance.PlayAudio("speed up",false,true,AudioType.Sound);
 		}
-		ZALTARIOAudioManager.Instance.PlayAudio("speed up",false,true,AudioType.Sound);
 	}
 
 	public void SetAcc2(bool _b)

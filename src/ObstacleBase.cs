@@ -19,6 +19,7 @@ public class ObstacleBase : ItemBase {
 	public override void Init()
 	{
 		base.Init();
+		InitCollider();
 	}
 
 	protected override void UpdateState (float deltaTime, Vector3 pos, int state, int section)

@@ -82,8 +82,7 @@ public class RBRevivePanel : UIBoxBase
 
     private void BtnClick(GameObject _obj)
     {
-        // The panel hides before any branch runs, so a failed diamond check just closes it without
-        // reviving or opening the failure page.
+        // The panel hides before any branch runs; without enough diamonds the failure page opens.
         Hide();
         if (m_btnBack.gameObject == _obj)
         {
@@ -98,6 +97,10 @@ public class RBRevivePanel : UIBoxBase
                 RBPlayerData.Instance.Save();
                 RotationBallManager.Instance.Revive();
             }
+           else
+           {
+                UIManager.Instance.CreateAndGetUIPage<RBFailurePanel>(null, null).Show();
+           }
         }
         else if (m_btnFree.gameObject == _obj)
         {

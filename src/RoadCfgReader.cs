@@ -1,4 +1,4 @@
-// One of CfgCollectorManager's config readers: a CfgCollector that nothing creates.
+// One of CfgCollectorManager's config readers: a CfgCollector with no data of its own to load.
 public class RoadCfgReader : CfgCollector
 {
 }

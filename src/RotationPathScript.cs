@@ -134,6 +134,7 @@ public class RotationPathScript {
 		m_CurRoadPointTime = 0;
 		pTransform.position = m_lstRoadPoints[0];
 		m_RoadPointDis = Vector3.Distance(m_lstRoadPoints[m_CurRoadPointID], pTransform.position);
+		pTransform.rotation = Quaternion.LookRotation(m_lstRoadPoints[m_CurRoadPointID] - pTransform.position);
 		
 		m_UseRoadPoint = true;
 	}
@@ -192,7 +193,8 @@ public class RotationPathScript {
 
 	/// <summary>
 	/// Picks the last revive point at or below the current waypoint and starts stepping backwards
-	/// to it; if the current id is above every entry, the last revive point is used.
+	/// to it; if the current id is above every entry, the last revive point is used, and if it is
+	/// below every entry, the current waypoint.
 	/// </summary>
 	public void Path_Playback()
 	{
@@ -202,7 +204,7 @@ public class RotationPathScript {
 			// With current id 60, the first larger entry is 82, so the target is 50.
 			if(m_CurRoadPointID < RevivePoint[i])
 			{
-				backInitID = RevivePoint[i - 1];
+				backInitID = i > 0 ? RevivePoint[i - 1] : m_CurRoadPointID;
 				break;
 			}
 		}

@@ -133,9 +133,9 @@ public class SEHCameraManage : MonoBehaviour {
 			if (m_bIsCameraMoveAngle)
 			{
 				mCameraParent.transform.localRotation = Quaternion.Lerp(mCameraParent.transform.localRotation, Quaternion.Euler(mCameraEffMoveAngle), Time.deltaTime * m_fTimeMultiple);
-				// Euler angles read back in 0–360, so a target given as a negative angle may never
-				// count as reached and the move keeps running until cancelled.
-				if (Vector3.Distance(mCameraParent.transform.localEulerAngles, mCameraEffMoveAngle) < 0.05f) 
+				// Compared as rotations, since euler angles read back in 0–360 and a negative target
+				// would never count as reached.
+				if (Quaternion.Angle(mCameraParent.transform.localRotation, Quaternion.Euler(mCameraEffMoveAngle)) < 0.05f) 
 				{
 					m_bIsCameraMoveAngle = false;
 				}

@@ -65,5 +65,6 @@ namespace UnityEngine
 		public static int blitCount;
 		public static Material lastBlitMaterial;
 		public static void Blit(Texture source, RenderTexture dest, Material mat) { blitCount++; lastBlitMaterial = mat; }
+		public static void Blit(Texture source, RenderTexture dest) { Blit(source, dest, null); }
 	}
 }

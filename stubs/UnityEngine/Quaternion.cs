@@ -82,6 +82,13 @@ namespace UnityEngine
 		}
 
 		public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
+		// The angle in degrees between two rotations, from the distance of the quaternions (exact near zero).
+		public static float Angle(Quaternion a, Quaternion b)
+		{
+			float k = Dot(a, b) < 0 ? -1 : 1;
+			Quaternion m = new Quaternion(a.x - k * b.x, a.y - k * b.y, a.z - k * b.z, a.w - k * b.w), p = new Quaternion(a.x + k * b.x, a.y + k * b.y, a.z + k * b.z, a.w + k * b.w);
+			return (float)(4.0 * Math.Atan2(Math.Sqrt(Dot(m, m)), Math.Sqrt(Dot(p, p))) * 180.0 / Math.PI);
+		}
 
 		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
 		{

@@ -73,6 +73,7 @@ public class FrameworkTests : TestBase
 
 		var systems = (List<SystemBase>)typeof(GameInterface).GetField("mSystems", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameInterface.Instance);
 		Assert.Equal(new SystemBase[] { CfgCollectorManager.Instance, GameSpawnManager.Instance, DLGuideManager.Instance, MiscUIAnimationManager.Instance }, systems);
+		Assert.NotNull(CfgCollectorManager.Instance.pLoadingTipsCfgReader);
 		Assert.NotNull(Host.Find("PoolsManager"));
 		Assert.IsType<GSMenu>(GameStateManager.Instance.pCurrentGS);
 		Assert.True(On("Canvas/CMMainPanel") && On("Canvas/CMGuidePanel/Section/Main"));

@@ -95,6 +95,7 @@ public class MoveBallTests : TestBase
 		Assert.Equal("玩家：100", Text("Canvas/MBEndPanel/TextPlayerCount"));
 		Assert.Equal("当期关卡：5", Text("Canvas/MBEndPanel/TextLevelNum"));
 		Assert.False(On("Canvas/MBEndPanel/TextNextTips"));
+		Assert.False(On("MoveBallCamera(Clone)/SpeedLine"));
 		float stop = Ball.pCurDis;
 		Run(player, "wait 0.5");
 		Assert.Equal(stop, Ball.pCurDis);

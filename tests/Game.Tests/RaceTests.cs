@@ -180,6 +180,11 @@ public class RaceTests : TestBase
 		Assert.True(Mathf.Abs(cam.localPosition.y - 1) < 0.05f);
 		Assert.True(Mathf.Abs(rig.pCamera.fieldOfView - 60) < 0.05f);
 		Assert.Equal(1000, rig.pCamera.farClipPlane);
+		rig.StartCamereMoveAngleZ(-10);
+		Run(player, "wait 1");
+		cam.localEulerAngles = Vector3.zero;
+		Run(player, "wait 0.1");
+		Assert.Equal(Vector3.zero, cam.localEulerAngles);
 
 		rig.ShowSpeedLine1Eff(true);
 		rig.ShowSpeedLine1Eff(false);

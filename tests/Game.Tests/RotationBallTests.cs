@@ -19,6 +19,7 @@ public class RotationBallTests : TestBase
 	[Fact]
 	public void TheStartButtonCountsDownAndTheBallRunsForScoreAndDiamonds()
 	{
+		System.IO.File.WriteAllText("SaveRes/RBPlayerData.json", "damaged");
 		PlayerHost player = Start("RotationEmpty");
 		Assert.Equal("", Text(G + "Score"));
 		Assert.Equal("0", Text(G + "Diamond/Txt"));
@@ -64,6 +65,7 @@ public class RotationBallTests : TestBase
 		Run(player, "click " + R + "BtnRevive");
 		Run(player, "wait 1");
 		Assert.False(On("Canvas/RBRevivePanel"));
+		Assert.True(On("Canvas/RBFailurePanel"));
 		Assert.Equal(1, RBPlayerData.Instance.pDiamond);
 		Assert.Equal(dead, BallAt());
 	}
@@ -182,5 +184,13 @@ public class RotationBallTests : TestBase
 
 		Frames(50);
 		Assert.InRange((ball.position - points[0]).magnitude, 0, 3);
+		Assert.InRange(ball.position.z, 0.5f, 3);
+
+		state.Ready(points, quas);
+		state.Run();
+		state.Revive();
+		Frames(30);
+		Assert.InRange(ball.position.z, 5, 7);
+		Assert.Equal(0, ball.position.x, 3);
 	}
 }

@@ -121,14 +121,15 @@ public class SmallTests : TestBase
 		Assert.Equal(0.8f, Graphics.lastBlitMaterial.GetFloat("_fSampleStrength"));
 		blur._fSampleDist = 0;
 		render.Invoke(blur, new object[] { null, null });
-		Assert.Equal(blits + 1, Graphics.blitCount);
+		Assert.Equal(blits + 2, Graphics.blitCount);
+		Assert.Null(Graphics.lastBlitMaterial);
 
 		RenderShadowBehaviour hook = blur.gameObject.AddComponent<RenderShadowBehaviour>();
 		hook.SendMessage("OnPostRender");
-		Assert.Equal(blits + 1, Graphics.blitCount);
+		Assert.Equal(blits + 2, Graphics.blitCount);
 		hook.SetRenderShadow(new RenderShadow { pShadowTexture = new RenderTexture(64, 64, 0) });
 		hook.SendMessage("OnPostRender");
-		Assert.Equal(blits + 2, Graphics.blitCount);
+		Assert.Equal(blits + 3, Graphics.blitCount);
 
 		AnimationCurve curve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(0.05f, 1f), new Keyframe(0.09f, 0.5f));
 		GameObject rig = new GameObject("CameraParent");
