@@ -64,7 +64,7 @@ public class CMCarPanel : UIBoxBase
         mObjPoint.SetActive(false);
         for (int i = 0, max = mCarName.Length; i < max; i++)
         {
-            var obj = Instantiate(mObjPoint, mObjPoint.transform.parent) as GameObject;
+            var obj = Instantiate(mObjPoint, mObjPoint.transform.parent);
             obj.SetActive(true);
             mListPoints.Add(obj.transform.GetChild(0).gameObject);
         }

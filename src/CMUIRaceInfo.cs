@@ -159,14 +159,14 @@ public class CMUIRaceInfo : UIElement
         {
             // Each AI gets two icons: a head on the bottom row and a marker cloned from the
             // player's marker on the Race bar.
-            GameObject aiHead = Instantiate(mObjOriginHead, mObjOriginHead.transform.parent) as GameObject;
+            GameObject aiHead = Instantiate(mObjOriginHead, mObjOriginHead.transform.parent);
             aiHead.name = mListPlayer[i].m_strPlayerName + "_Head";
             aiHead.AddComponent<CMRaceHeadItem>().Create(mPlayer, mListPlayer[i]);
             Image aiHeadImg = aiHead.GetComponent<Image>();
             aiHead.SetActive(true);
             mDicBottomAI.Add(mListPlayer[i], aiHeadImg);
 
-            aiHead = Instantiate(mImgRacePlayer.gameObject, mImgRacePlayer.transform.parent) as GameObject;
+            aiHead = Instantiate(mImgRacePlayer.gameObject, mImgRacePlayer.transform.parent);
             aiHeadImg = aiHead.GetComponent<Image>();
             mDicRaceAI.Add(mListPlayer[i], aiHeadImg);
             mDicRaceDis.Add(mListPlayer[i], 0);

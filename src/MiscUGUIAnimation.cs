@@ -29,9 +29,9 @@ public class MiscUIDOAnimation
         BtnId = "1001";
         go.transform.localScale = new Vector3(0.7f, 0.7f);
         // Every press reuses the same tween id, so overlapping presses share one id.
-        go.transform.DOScale(Vector3.one,0.1f).SetId(BtnId).OnComplete(HideTween);
+        go.transform.DOScale(Vector3.one,0.1f).SetId(BtnId).OnComplete(KillTween);
     }
-    private static void HideTween()
+    private static void KillTween()
     {
         DOTween.Kill(BtnId);
     }
@@ -56,12 +56,12 @@ public class MBBlackPanel : UIBoxBase
         // Restores normal time in case a pause panel left it at zero; otherwise the reload would
         // run with time frozen.
         Time.timeScale = 1.0f;
-        StartCoroutine(DD());
+        StartCoroutine(ReleaseAndLoad());
 
         
     }
 
-    IEnumerator DD()
+    IEnumerator ReleaseAndLoad()
     {
         // Waits one frame so the panel can be shown before the scene is released and replaced.
         yield return 0;

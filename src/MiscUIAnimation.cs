@@ -5,7 +5,7 @@ using UnityEngine;
 public class MiscUIAnimation
 {
 	public int pId;
-	public Object obscore;
+	public Object pEffectObject;
 
 	public ParticleSystem EffectPlay(Transform parent, string path, Vector3 position, UIBoxBase box, int id, bool loop, bool canveSpe)
 	{
@@ -13,10 +13,10 @@ public class MiscUIAnimation
 		GameObject prefab = Resources.Load<GameObject>(path);
 		if (prefab == null)
 			return null;
-		GameObject go = Object.Instantiate(prefab) as GameObject;
+		GameObject go = Object.Instantiate(prefab);
 		go.transform.SetParent(parent);
 		go.transform.localPosition = position;
-		obscore = go;
+		pEffectObject = go;
 		ParticleSystem system = go.GetComponent<ParticleSystem>();
 		if (system == null)
 			system = go.AddComponent<ParticleSystem>();
@@ -31,7 +31,7 @@ public class MiscUIAnimation
 	{
 		while (system != null && system.isPlaying)
 			yield return null;
-		if (obscore != null)
-			Object.Destroy(obscore);
+		if (pEffectObject != null)
+			Object.Destroy(pEffectObject);
 	}
 }

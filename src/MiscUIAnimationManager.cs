@@ -51,9 +51,9 @@ public class MiscUIAnimationManager : SystemBase
         {
             if (mMiscUIAnimationObjList[i].pId == id)
             {
-                if(mMiscUIAnimationObjList[i].obscore != null)
+                if(mMiscUIAnimationObjList[i].pEffectObject != null)
                 {
-                    GameObject.Destroy(mMiscUIAnimationObjList[i].obscore);
+                    GameObject.Destroy(mMiscUIAnimationObjList[i].pEffectObject);
                 }
                 
                 mMiscUIAnimationObjList.RemoveAt(i);

@@ -11,7 +11,7 @@ public static class ObjectLoader
 			return null;
 		ResGameObject res = new ResGameObject();
 		res.pPrefab = prefab;
-		res.pGameObject = Object.Instantiate(prefab) as GameObject;
+		res.pGameObject = Object.Instantiate(prefab);
 		return res;
 	}
 

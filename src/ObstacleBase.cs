@@ -48,12 +48,12 @@ public class ObstacleBase : ItemBase {
 				{
 					Transform tf = trans.GetChild(i);
 					tf.gameObject.SetActive(true);
-					BaseCollider bassCol = tf.GetComponent<BaseCollider>();
+					BaseCollider headCol = tf.GetComponent<BaseCollider>();
 					// Each head collider is activated briefly so that Init runs on an active
 					// object.
-					bassCol.Init(type, 0, "0", 0);
+					headCol.Init(type, 0, "0", 0);
 					tf.gameObject.SetActive(false);
-					HeadCollider.Add(bassCol);
+					HeadCollider.Add(headCol);
 				}
 			}
 			for (int i = 0; i < count; i++)
@@ -75,12 +75,12 @@ public class ObstacleBase : ItemBase {
 				Transform tf = carTrans.GetChild(i);
 				if(tf.name.Equals(ColliderCar))
 				{
-					BaseCollider bassCol = tf.GetComponent<BaseCollider>();
+					BaseCollider carCol = tf.GetComponent<BaseCollider>();
 					// Throws if BaseData is not an integer.
-					bassCol.gameObject.SetActive(int.Parse(BaseData) == 0 ? false : true);
-					if(bassCol.gameObject.activeSelf)
+					carCol.gameObject.SetActive(int.Parse(BaseData) != 0);
+					if(carCol.gameObject.activeSelf)
 					{
-						NormalCollider.Add(bassCol.transform);
+						NormalCollider.Add(carCol.transform);
 					}
 				}
 			}
@@ -113,7 +113,7 @@ public class ObstacleBase : ItemBase {
 	/// <summary>
 	/// Unlike SetColliderState, gives both sets the same flag.
 	/// </summary>
-	protected void SetAllFalseColliderState(bool flag)
+	protected void SetAllColliderState(bool flag)
 	{
 		if (HeadCollider != null && HeadCollider.Count > 0)
 		{

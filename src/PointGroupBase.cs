@@ -47,14 +47,14 @@ public class PointGroupBase : PointBase {
 		}
 		
 		int index = 0;
-		float maxDis = 100;
+		float minDis = 100;
 		for (int i = 0; i < tmpList.Count; i++)
 		{
 			float dis = Vector3.Distance(tmpList[i].ListV3[0], pos);
-			if (Mathf.Abs(dis) < maxDis)
+			if (Mathf.Abs(dis) < minDis)
 			{
 				index = i;
-				maxDis = dis;
+				minDis = dis;
 			}
 		}
 		

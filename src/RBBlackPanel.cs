@@ -18,14 +18,14 @@ public class RBBlackPanel : UIBoxBase
 	protected override void OnShow()
 	{
 		base.OnShow ();
-        StartCoroutine(DD());
+        StartCoroutine(ReleaseAndLoad());
     }
 	
 	protected override void OnHide()
 	{
 		base.OnHide ();
 	}
-    IEnumerator DD()
+    IEnumerator ReleaseAndLoad()
     {
         // Waits one frame so the panel is drawn before the scene load starts.
         yield return 0;

@@ -73,7 +73,7 @@ public class SEHCharacterManager : SingletonNoMono<SEHCharacterManager>
 
 	GameObject Create(GameObject prefab, Vector3 pos)
 	{
-		GameObject go = Object.Instantiate(prefab) as GameObject;
+		GameObject go = Object.Instantiate(prefab);
 		go.transform.position = pos;
 		mObjs.Add(go);
 		return go;

@@ -25,7 +25,7 @@ public class SEHEffectManage : SingletonNoMono<SEHEffectManage>
 		{
 			return null;
 		}
-		GameObject go = Object.Instantiate(prefab) as GameObject;
+		GameObject go = Object.Instantiate(prefab);
 		go.name = _name;
 		mEffects.Add(go);
 		return go;

@@ -12,6 +12,6 @@ public class ScreenEffectManager : SingletonNoMono<ScreenEffectManager>
 			Object.Destroy(mEffect);
 		}
 		GameObject prefab = Resources.Load<GameObject>("Prefabs/Effects/" + _id);
-		mEffect = prefab == null ? null : Object.Instantiate(prefab) as GameObject;
+		mEffect = prefab == null ? null : Object.Instantiate(prefab);
 	}
 }

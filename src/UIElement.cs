@@ -37,7 +37,7 @@ public class UIElement : MonoBehaviour
     // Copies the template beside it (same parent), names and activates the copy, then creates it.
     public T AddElement<T>(GameObject template, string name) where T : UIElement
     {
-        GameObject go = Instantiate(template, template.transform.parent) as GameObject;
+        GameObject go = Instantiate(template, template.transform.parent);
         go.name = name;
         go.SetActive(true);
         T element = go.GetComponent<T>();

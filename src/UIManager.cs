@@ -53,7 +53,7 @@ public class UIManager
             Debug.LogError("UI view missing: Prefabs/UI/" + typeof(T).Name);
             return null;
         }
-        GameObject go = UnityEngine.Object.Instantiate(prefab, root) as GameObject;
+        GameObject go = UnityEngine.Object.Instantiate(prefab, root);
         go.name = typeof(T).Name;
         T panel = go.GetComponent<T>();
         if (panel == null)
