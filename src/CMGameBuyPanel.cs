@@ -112,9 +112,9 @@ public class CMGameBuyPanel : UIBoxBase, IUpdateInfo
     private void CommonBuy(int id)
     {
         var dict = ConfigDataT<CMShopData>.dataMap[id].getItem;
-        foreach (var tempId in dict)
+        foreach (var pair in dict)
         {
-            pd.AddAll(tempId.Key, tempId.Value);
+            pd.AddAll(pair.Key, pair.Value);
         }
         pd.Save();
         SingletonNoMono<RCUILogic>.Instance.SetPlayerData(pd);

@@ -22,15 +22,15 @@ public class CMGuidePanel : UIBoxBase
         mObjSection = transform.FindChild("Section");
         mObjSection.gameObject.SetActive(true);
 
-        GameObject objNum = null;
+        GameObject section = null;
         foreach (EGuideType type in System.Enum.GetValues(typeof(EGuideType)))
         {
             if (type != EGuideType.None)
             {
                 // Each child under Section must be named exactly like an enum value, or FindChild
                 // returns null and this throws.
-                objNum = mObjSection.FindChild("" + type).gameObject;
-                mSectionList.Add((objNum));
+                section = mObjSection.FindChild("" + type).gameObject;
+                mSectionList.Add(section);
             }
         }
 

@@ -103,18 +103,15 @@ public class CMShopItem : UIElement
         // The hint alpha is 0.9, 0.5 or 1 by mode; any other value keeps the current colour.
         if(SystemCaller.Instance.ShowTipHD_Function() == 0)
         {
-            Color color = new Color(1,1,1,0.9f);
-            mHint.SetColor(color);
+            mHint.SetColor(new Color(1,1,1,0.9f));
         }
         else if(SystemCaller.Instance.ShowTipHD_Function() == 1)
         {
-            Color color = new Color(1, 1, 1, 0.5f);
-            mHint.SetColor(color);
+            mHint.SetColor(new Color(1, 1, 1, 0.5f));
         }
         else if (SystemCaller.Instance.ShowTipHD_Function() == 2)
         {
-            Color color = new Color(1, 1, 1, 1);
-            mHint.SetColor(color);
+            mHint.SetColor(new Color(1, 1, 1, 1));
         }
 
         // The buy button image is chosen by mode; other values leave the image as it was.

@@ -90,11 +90,7 @@ public class CMUIRaceInfo : UIElement
         {
             for (int i = 0, max = mListPlayer.Count; i < max; i++)
             {
-                float tempDis;
-
-                tempDis = mListPlayer[i].pController.velocity.magnitude*TimeManager.fixedDeltaTime;
-
-                mDicRaceDis[mListPlayer[i]] += tempDis;
+                mDicRaceDis[mListPlayer[i]] += mListPlayer[i].pController.velocity.magnitude*TimeManager.fixedDeltaTime;
             }
         }
     }

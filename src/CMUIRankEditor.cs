@@ -141,8 +141,7 @@ public class CMUIRankEditor : UIElement
             UIManager.Instance.ShowTip(null, null, EnumDataDef.TipType.Confirm, "请先购买该角色");
             return;
         }
-        string mHeadName = ConfigDataT<CMRankEditorData>.dataMap[id].pImgHead;
-        ResetHeadImg(mHeadName);
+        ResetHeadImg(ConfigDataT<CMRankEditorData>.dataMap[id].pImgHead);
     }
 
     public void SetSaveAction(Action<bool> action)

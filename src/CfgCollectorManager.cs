@@ -224,8 +224,7 @@ public class CfgCollectorManager : SystemBase {
 			
 			for(int i = 0; i < SkyMapDataName.Length; i++)
 			{
-				var temp = Resources.Load(SkyMapDataName[i]);
-				SkyMapData.Add(i,temp);	
+				SkyMapData.Add(i, Resources.Load(SkyMapDataName[i]));	
 			}
 		}
 	}

@@ -49,8 +49,7 @@ public class DLActiviyExplicationPanel : UIBoxBase
         ContextTxt.SetText(ConfigDataT<DLActivityData>.dataMap[index].explanation);
         if(index==2)
         {
-            string temp = "已搜集话费："+DataCenter.Instance.PlayerData.DLPropDataInfo[20013]+"/"+SingletonNoMono<DLGameGlobalData>.Instance.maxRMBtoexchange+"元";
-            ContextTxtEx1.SetText(temp);
+            ContextTxtEx1.SetText("已搜集话费："+DataCenter.Instance.PlayerData.DLPropDataInfo[20013]+"/"+SingletonNoMono<DLGameGlobalData>.Instance.maxRMBtoexchange+"元");
         }
         else if(index==3)
         {

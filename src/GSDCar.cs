@@ -97,10 +97,10 @@ public class GSDCar : GameState
 
         int tmpSceneID = 0;
 
-        int tmpDiff = RCPlayerData.Instance.pCurUniqueLevelID;
+        int tmpLevelID = RCPlayerData.Instance.pCurUniqueLevelID;
         // Scene id packs level and difficulty: level 12 at difficulty 3 gives 123. This assumes
         // difficulty stays below 10.
-        tmpSceneID = tmpDiff*10 + MonoSingleton<ActivityOnlineCtl>.Instance.pLevelDiffculty;
+        tmpSceneID = tmpLevelID*10 + MonoSingleton<ActivityOnlineCtl>.Instance.pLevelDiffculty;
 
       
 

@@ -84,11 +84,9 @@ public class GameSpawnManager : SystemBase
 
 		if (path != null)
 		{
-			string resPath = name;
-				
 			// The pool is keyed by name, not path, so two calls with the same name but different
 			// paths share one prefab.
-			trans = mPropPool.Spawn(resPath);
+			trans = mPropPool.Spawn(name);
 
 			if (trans == null)
 			{
@@ -98,12 +96,12 @@ public class GameSpawnManager : SystemBase
 					PrefabPool pool = MonoSingleton<PoolsManager>.Instance.CreatePrefabItem(res.pPrefab.transform, maxCount);
 					if (pool != null)
 					{
-						MonoSingleton<PoolsManager>.Instance.AddPrefabToPool(PropPool, pool, resPath);
+						MonoSingleton<PoolsManager>.Instance.AddPrefabToPool(PropPool, pool, name);
 						// Loaded resources are kept until ClearRes so the registered prefab stays
 						// valid while the pool uses it.
 						mResList.Add(res);
 						
-						trans = MonoSingleton<PoolsManager>.Instance.GetPrefabFromPool(PropPool, resPath);
+						trans = MonoSingleton<PoolsManager>.Instance.GetPrefabFromPool(PropPool, name);
 						
 						// Released only after the first instance is taken from the pool.
 						res.ReleaseGameObject();
@@ -146,9 +144,7 @@ public class GameSpawnManager : SystemBase
 		Transform trans = null;
 		if (path != null)
 		{
-			string resPath = name;
-			
-			trans = mRoadPool.Spawn(resPath);
+			trans = mRoadPool.Spawn(name);
 			
 			if (trans == null)
 			{
@@ -158,10 +154,10 @@ public class GameSpawnManager : SystemBase
 					PrefabPool pool = MonoSingleton<PoolsManager>.Instance.CreatePrefabItem(res.pPrefab.transform, maxCount);
 					if (pool != null)
 					{
-						MonoSingleton<PoolsManager>.Instance.AddPrefabToPool(RoadPool, pool, resPath);
+						MonoSingleton<PoolsManager>.Instance.AddPrefabToPool(RoadPool, pool, name);
 						mResList.Add(res);
 
-						trans = MonoSingleton<PoolsManager>.Instance.GetPrefabFromPool(RoadPool, resPath);
+						trans = MonoSingleton<PoolsManager>.Instance.GetPrefabFromPool(RoadPool, name);
 						
 						res.ReleaseGameObject();
 					}
@@ -227,9 +223,7 @@ public class GameSpawnManager : SystemBase
 
 		if (path != null)
 		{
-			string resPath = name;
-			
-			trans = mEffectPool.Spawn(resPath);
+			trans = mEffectPool.Spawn(name);
 
 			if (trans == null)
 			{
@@ -239,10 +233,10 @@ public class GameSpawnManager : SystemBase
 					PrefabPool pool = MonoSingleton<PoolsManager>.Instance.CreatePrefabItem(res.pPrefab.transform, maxCount);
 					if (pool != null)
 					{
-						MonoSingleton<PoolsManager>.Instance.AddPrefabToPool(EffectPool, pool, resPath);
+						MonoSingleton<PoolsManager>.Instance.AddPrefabToPool(EffectPool, pool, name);
 						mResList.Add(res);
 
-						trans = MonoSingleton<PoolsManager>.Instance.GetPrefabFromPool(EffectPool, resPath);
+						trans = MonoSingleton<PoolsManager>.Instance.GetPrefabFromPool(EffectPool, name);
 						
 						res.ReleaseGameObject();
 					}
@@ -282,9 +276,7 @@ public class GameSpawnManager : SystemBase
 		Transform trans = null;
 		if (path != null)
 		{
-			string resPath = name;
-			
-			trans = mPool1.Spawn(resPath);
+			trans = mPool1.Spawn(name);
 			
 			if (trans == null)
 			{
@@ -294,10 +286,10 @@ public class GameSpawnManager : SystemBase
 					PrefabPool pool = MonoSingleton<PoolsManager>.Instance.CreatePrefabItem(res.pPrefab.transform, maxCount);
 					if (pool != null)
 					{
-						MonoSingleton<PoolsManager>.Instance.AddPrefabToPool(Pool1, pool, resPath);
+						MonoSingleton<PoolsManager>.Instance.AddPrefabToPool(Pool1, pool, name);
 						mResList.Add(res);
 
-						trans = MonoSingleton<PoolsManager>.Instance.GetPrefabFromPool(Pool1, resPath);
+						trans = MonoSingleton<PoolsManager>.Instance.GetPrefabFromPool(Pool1, name);
 						
 						res.ReleaseGameObject();
 					}
@@ -341,9 +333,7 @@ public class GameSpawnManager : SystemBase
 		Transform trans = null;
 		if (path != null)
 		{
-			string resPath = name;
-			
-			trans = mUIPool.Spawn(resPath);
+			trans = mUIPool.Spawn(name);
 			
 			if (trans == null)
 			{
@@ -353,10 +343,10 @@ public class GameSpawnManager : SystemBase
 					PrefabPool pool = MonoSingleton<PoolsManager>.Instance.CreatePrefabItem(res.pPrefab.transform, maxCount);
 					if (pool != null)
 					{
-						MonoSingleton<PoolsManager>.Instance.AddPrefabToPool(UIPool, pool, resPath);
+						MonoSingleton<PoolsManager>.Instance.AddPrefabToPool(UIPool, pool, name);
 						mResList.Add(res);
 
-						trans = MonoSingleton<PoolsManager>.Instance.GetPrefabFromPool(UIPool, resPath);
+						trans = MonoSingleton<PoolsManager>.Instance.GetPrefabFromPool(UIPool, name);
 						
 						res.ReleaseGameObject();
 					}
@@ -401,9 +391,7 @@ public class GameSpawnManager : SystemBase
 		Transform trans = null;
 		if (path != null)
 		{
-			string resPath = name;
-			
-			trans = mAudioPool.Spawn(resPath);
+			trans = mAudioPool.Spawn(name);
 			
 			if (trans == null)
 			{
@@ -425,9 +413,9 @@ public class GameSpawnManager : SystemBase
 				PrefabPool pool = MonoSingleton<PoolsManager>.Instance.CreatePrefabItem(res.pPrefab.transform, maxCount);
 				if (pool != null)
 				{
-					MonoSingleton<PoolsManager>.Instance.AddPrefabToPool(AudioPool, pool, resPath);
+					MonoSingleton<PoolsManager>.Instance.AddPrefabToPool(AudioPool, pool, name);
 					
-					trans = MonoSingleton<PoolsManager>.Instance.GetPrefabFromPool(AudioPool, resPath);
+					trans = MonoSingleton<PoolsManager>.Instance.GetPrefabFromPool(AudioPool, name);
 					
 					res.ReleaseGameObject();
 				}

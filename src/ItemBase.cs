@@ -142,21 +142,21 @@ public class ItemBase : BaseBase {
 	}
 	
 	/// <summary>
-	/// Casts 10 units above the item straight down for 100 units on layer 23; with nothing below,
+	/// Casts 10 units above the item straight down for 100 units on the ground layer; with nothing below,
 	/// the item is recycled.
 	/// </summary>
 	protected virtual void RecoveryFromTheGround()
     {
-		RaycastHit[] hitRs = Physics.RaycastAll(transform.position + _offset, Vector3.down, Ray_Check_Distance, 1 << 23);
+		RaycastHit[] hitRs = Physics.RaycastAll(transform.position + _offset, Vector3.down, Ray_Check_Distance, 1 << (int)Layers.RayGround);
         
-		bool flag = true;
+		bool nothingBelow = true;
 		foreach (RaycastHit hitR in hitRs)
 		{
-			flag = false;
+			nothingBelow = false;
 			break;
 		}
 		
-		if(flag)
+		if(nothingBelow)
 		{
 			SceneSectionManager.Instance.PropRecycle(this.gameObject);
 		}

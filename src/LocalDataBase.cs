@@ -70,7 +70,7 @@ public class LocalDataBase<T> where T : LocalDataBase<T>
             //将数据加密成数组  
             byte[] encBytes = encryptor.TransformFinalBlock(bytes, 0, bytes.Length);
             //把加密后的数组转成字符  
-            byte[] encBytes1 = Encoding.UTF8.GetBytes(Convert.ToBase64String(encBytes, 0, encBytes.Length));
+            byte[] base64Bytes = Encoding.UTF8.GetBytes(Convert.ToBase64String(encBytes, 0, encBytes.Length));
             // The stored text is Base64 of the AES output, which is why Load reads it as a string
             // before decoding. The old file is deleted only once the new text is ready.
             if (fileInfo.Exists)
@@ -78,7 +78,7 @@ public class LocalDataBase<T> where T : LocalDataBase<T>
                 fileInfo.Delete();
             }
             Stream st = fileInfo.Create();
-            st.Write(encBytes1, 0, encBytes1.Length);
+            st.Write(base64Bytes, 0, base64Bytes.Length);
             st.Close();
             st.Dispose();
 

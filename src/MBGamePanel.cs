@@ -74,17 +74,17 @@ public class MBGamePanel : UIBoxBase
         // The length check skips division until a positive level length has been read.
         if (MoveBallManage.Instance.pMoveBallPlayer != null && m_fLevelLength > 0)
         {
-            float _curdis = MoveBallManage.Instance.pMoveBallPlayer.pCurDis / m_fLevelLength;
+            float _progress = MoveBallManage.Instance.pMoveBallPlayer.pCurDis / m_fLevelLength;
             // Fill uses the raw ratio; only the marker position is clamped at zero below.
-            m_imageJourney.fillAmount = _curdis;
+            m_imageJourney.fillAmount = _progress;
 
-            if (_curdis <= 0)
+            if (_progress <= 0)
             {
-                _curdis = 0;
+                _progress = 0;
             }
 
             // 472 is the bar width in UI units, so a ratio of 0.5 places the marker at x = 236.
-            m_imagePointRT.anchoredPosition3D = new Vector3(_curdis * 472, -28, 0);
+            m_imagePointRT.anchoredPosition3D = new Vector3(_progress * 472, -28, 0);
         }
     }
 }

@@ -63,8 +63,7 @@ public class RBRenderUnit
             GameObject.Destroy(IdleRoot.gameObject);
         }
 
-        GameObject idleRoot = new GameObject("Idles");
-        IdleRoot = idleRoot.transform;
+        IdleRoot = new GameObject("Idles").transform;
         IdleRoot.parent = camRoot;
         IdleRoot.localPosition = Vector3.zero;
         IdleRoot.localRotation = Quaternion.identity;

@@ -166,10 +166,9 @@ public class SEHCameraManage : MonoBehaviour {
 
 		if (mIsChangeCameraView)
 		{
-			float viewValue = mCamera.fieldOfView;
 			// The view change shares m_fTimeMultiple with StartCameraMove, so whichever call ran
 			// last sets its speed.
-			mCamera.fieldOfView = Mathf.Lerp(viewValue, mCameraViewValue, Time.deltaTime * m_fTimeMultiple);
+			mCamera.fieldOfView = Mathf.Lerp(mCamera.fieldOfView, mCameraViewValue, Time.deltaTime * m_fTimeMultiple);
 			if (Mathf.Abs(mCamera.fieldOfView - mCameraViewValue) < 0.05f)
 			{
 				mIsChangeCameraView = false;
@@ -243,9 +242,9 @@ public class SEHCameraManage : MonoBehaviour {
 
 	public void StartCamereMovePosY(float _y, float _timeMultiple = 1f)
 	{
-		Vector3 angle = mCameraParent.transform.localPosition;
-		angle.y = _y;
-		StartCameraMove(true, angle, false, Vector3.zero, _timeMultiple);
+		Vector3 pos = mCameraParent.transform.localPosition;
+		pos.y = _y;
+		StartCameraMove(true, pos, false, Vector3.zero, _timeMultiple);
 	}
 
 	/// <summary>
@@ -492,10 +491,9 @@ public class SEHCameraManage : MonoBehaviour {
 
 			if(m_iWeatherEffType == 2)
 			{
-				int _idx = 3;
 				// The current sky is saved so it can be put back when the effect ends.
 				localSkyid = SkyBoxLogic.Instance.GetCurIdSkyMap();
-				SkyBoxLogic.Instance.SetSkyMap_Begin(_idx);
+				SkyBoxLogic.Instance.SetSkyMap_Begin(3);
 
 			}
 		}
@@ -510,8 +508,7 @@ public class SEHCameraManage : MonoBehaviour {
 			// types stay active and block new requests.
 			if(m_iWeatherEffType == 2 && m_fWeatherEffTime >= 50f)
 			{
-				int _id = localSkyid;
-				SkyBoxLogic.Instance.SetSkyMap_Begin(_id);
+				SkyBoxLogic.Instance.SetSkyMap_Begin(localSkyid);
 				
 				m_bIsWeatherEffLogic = false;
 			}
